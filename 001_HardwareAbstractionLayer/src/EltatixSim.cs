@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Media;
 using HardwareAbstractionLayer.Test;
 using Evlevex;
+using EltatixEvent = HardwareAbstractionLayer.EltatixErrorCode;
 
 namespace HardwareAbstractionLayer
 {

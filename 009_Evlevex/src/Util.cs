@@ -118,7 +118,16 @@ namespace Evlevex
             Warning = 300,
             Error = 400,
             Fatal = 500,
-            Off = 9999
+            Off = 9999,
+            // The same levels under the names the modules use.
+            TRACE = Trace, VERBOSE = Trace, Verbose = Trace, VeryLow = Trace,
+            debug = Debug, DEBUG = Debug, D = Debug, Debug1 = Debug, DEBUG1 = Debug, Debug2 = Debug, DEBUG2 = Debug,
+            Test = Debug, AUX = Debug, BVMFailureDetails = Debug,
+            INFO = Info, LogInfo = Info, Normal = Info, NOTE = Info, NOTICE = Info, SYSTEM = Info, PLC_IO = Info,
+            WARN = Warning, High = Warning,
+            ERROR = Error, error = Error, R_Error = Error, USER_ERROR = Error, VeryHigh = Error,
+            FATAL = Fatal, Critical = Fatal, Severe = Fatal, SEVERE = Fatal,
+            QUIET = Off
         }
 
         static bool enabled = false;

@@ -1,0 +1,57 @@
+// Stand-in for the serial (FTDI) port of the battery voltage monitor in the panel's device layer
+// (LowLevel). BvmPort: there is no BVM port on this machine, so Open fails as a missing port does.
+// BvmPortSim: the port of the simulated BVM (BVMsys.ComSim); it keeps what is written to it and
+// has nothing to read, as ComSim answers in its own place.
+using System;
+using System.IO;
+using System.Text;
+
+namespace LowLevel
+{
+    public class BvmPort
+    {
+        public string PortName { get; set; }
+        public int ReadTimeout = 100;
+        public bool IsOpen { get; protected set; }
+
+        public virtual void Open()
+        {
+            throw new IOException("No BVM port " + PortName);
+        }
+
+        public virtual void Close()
+        {
+            IsOpen = false;
+        }
+
+        public virtual int Read(char[] buffer, int offset, int count)
+        {
+            throw new TimeoutException();
+        }
+
+        public virtual int ReadChar()
+        {
+            throw new TimeoutException();
+        }
+
+        public virtual void Write(string text)
+        {
+            throw new InvalidOperationException("BVM port " + PortName + " is not open");
+        }
+    }
+
+    public class BvmPortSim : BvmPort
+    {
+        public readonly StringBuilder Written = new StringBuilder();
+
+        public override void Open()
+        {
+            IsOpen = true;
+        }
+
+        public override void Write(string text)
+        {
+            Written.Append(text);
+        }
+    }
+}

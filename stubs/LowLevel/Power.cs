@@ -1,0 +1,36 @@
+// Stand-in for the power supervision of the panel's device layer (LowLevel): the power button
+// and the loss of mains are signals of the Windows CE board, which this machine does not have,
+// so neither event is ever raised here, and Off cannot switch the machine off.
+using System;
+using System.ComponentModel;
+
+namespace LowLevel
+{
+    public class Power : IDisposable
+    {
+        public event CancelEventHandler Button;
+        public event EventHandler Loss;
+
+        public bool Started { get; private set; }
+
+        public static Power Create()
+        {
+            return new Power();
+        }
+
+        public void Start()
+        {
+            Started = true;
+        }
+
+        public void Off()
+        {
+            Started = false;
+        }
+
+        public void Dispose()
+        {
+            Started = false;
+        }
+    }
+}
