@@ -8,14 +8,18 @@ namespace HardwareAbstractionLayer
         R,
         I,
         P,
-        Off
+        Off,
+        // The same modes under the names the test logic and the views use.
+        MODE_I = I, MODE_P = P, MODE_R = R, DutyCycle = D, IDLE = Off, Idle = Off, OpenSource = Off, RestartMode = Off
     }
 
     public enum EltatixSource
     {
         Internal,
         External,
-        Auto
+        Auto,
+        // The names the test method settings use for the same sources.
+        Master = Internal, Slave = External, Resistance = Auto
     };
 
     /// <summary>

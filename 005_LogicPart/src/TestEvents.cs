@@ -1,5 +1,4 @@
 using System;
-using BVMLib;
 
 namespace LogicPart {
 	/// <summary>
@@ -22,7 +21,7 @@ namespace LogicPart {
 	/// <summary>
 	/// Why a test was paused or stopped; every limit kind in LimitSettings has its own value here.
 	/// </summary>
-	public enum REASON { USER, VOLTAGE_LIMIT, CELLV_LIMIT, CAPACITY_LIMIT, TIME_LIMIT, HARDWARE, POFF }
+	public enum REASON { USER, VOLTAGE_LIMIT, CELLV_LIMIT, CAPACITY_LIMIT, TIME_LIMIT, HARDWARE, POFF, NONE = USER }
 
 	public interface Notification {
 		MsgID		Msg { get; }

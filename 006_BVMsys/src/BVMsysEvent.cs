@@ -23,7 +23,8 @@ namespace BVMsys
             SCAN_FAILED,
             READ_OK,
             LOOSE_CLAMP,
-            READ_FAILED
+            READ_FAILED,
+            BoxReset = RESET
         }
 
         public int Chain { get; private set; }

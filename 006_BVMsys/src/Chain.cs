@@ -68,7 +68,8 @@ namespace BVMsys
         {
             Initializing,
             Running,
-            Disconnected
+            Disconnected,
+            Searching = Initializing
         }
 
         public double LooseClampLevel = 0.5;

@@ -9,7 +9,7 @@ namespace BVMsys
     /// </summary>
     public class Clamp
     {
-        public enum CStatus { Unavailable, Ok, ComError };
+        public enum CStatus { Unavailable, Ok, ComError, CommNotOK = ComError };
         public int missingClampEvents = 0;
 
         #region Internal Constant declarations 

@@ -1,7 +1,8 @@
 // Stand-in for the serial (FTDI) port of the battery voltage monitor in the panel's device layer
 // (LowLevel). BvmPort: there is no BVM port on this machine, so Open fails as a missing port does.
-// BvmPortSim: the port of the simulated BVM (BVMsys.ComSim); it keeps what is written to it and
-// has nothing to read, as ComSim answers in its own place.
+// BvmPortSim: the port of the simulated BVM (BVMsys.ComSim); it keeps what is written to it, and
+// a read gets as many '0' characters as asked for, so the base class's reads complete: ComSim puts
+// the simulated clamps' answers in place of what they parse.
 using System;
 using System.IO;
 using System.Text;
@@ -47,6 +48,13 @@ namespace LowLevel
         public override void Open()
         {
             IsOpen = true;
+        }
+
+        public override int Read(char[] buffer, int offset, int count)
+        {
+            for (int i = 0; i < count; i++)
+                buffer[offset + i] = '0';
+            return count;
         }
 
         public override void Write(string text)
