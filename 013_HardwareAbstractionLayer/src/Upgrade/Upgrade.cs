@@ -8,6 +8,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using HardwareAbstractionLayer;
+using LowLevel;
 
 namespace Upgrade {
     public class Installer {
