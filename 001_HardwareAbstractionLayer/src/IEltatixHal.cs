@@ -18,8 +18,9 @@ namespace HardwareAbstractionLayer
         Internal,
         External,
         Auto,
-        // The names the test method settings use for the same sources.
-        Master = Internal, Slave = External, Resistance = Auto
+        // The names the test method settings and the views use for the same sources.
+        Master = Internal, Slave = External, Resistance = Auto,
+        internalSource = Internal, ExternalSource = External, ShuntExt = External, BmSupply = Auto
     };
 
     /// <summary>

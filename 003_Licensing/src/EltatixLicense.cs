@@ -10,7 +10,7 @@ namespace Licensing
 {
     public class EltatixLicense
     {
-        public enum LicenseStatus { OK, SerialNumberMissmatch, VerifyFails };
+        public enum LicenseStatus { OK, SerialNumberMissmatch, VerifyFails, DIFFERENT_SERIALNUMBER = SerialNumberMissmatch, VERIFY_FAILED = VerifyFails };
         private const string HICURRENT = "HICURRENT";
         private const string HIPOWER = "HIPOWER";
         private const string HIVOLTAGE = "HIVOLTAGE";

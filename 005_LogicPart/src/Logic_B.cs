@@ -522,7 +522,7 @@ namespace LogicPart
         {
             SamplesInStorage = WS.SamplesStored;
         }
-        public enum STORAGE_STATUS { OK, LOW, CRITICAL }
+        public enum STORAGE_STATUS { OK, LOW, CRITICAL, WARNING = LOW }
 
         public STORAGE_STATUS StorageStatus
         {

@@ -139,30 +139,30 @@ namespace SmartDeviceGUI
             //testtype dependant tabs and quantities and units
             switch (m_TestMetod)
             {
-                case LogicPart.Model.TestMethod.Current:
+                case LogicPart.Model.TestMethod.CONST_I:
                     testValQuantity = CURRENT_TEXT;
                     testValUnit = CURRENT_UNIT;
                     break;
-                case LogicPart.Model.TestMethod.Power:
+                case LogicPart.Model.TestMethod.CONST_P:
                     testValQuantity = POWER_TEXT;
                     testValUnit = POWER_UNIT;
                     break;
-                case LogicPart.Model.TestMethod.Resistance:
+                case LogicPart.Model.TestMethod.CONST_R:
                     testValQuantity = RESISTANCE_TEXT;
                     testValUnit = RESISTANCE_UNIT;
                     break;
-                case LogicPart.Model.TestMethod.Percent:
+                case LogicPart.Model.TestMethod.DUTY_CYCLE:
                     testValQuantity = PERCENT_TEXT;
                     testValUnit = PERCENT_UNIT;
                     break;
-                case LogicPart.Model.TestMethod.ProfileI:
+                case LogicPart.Model.TestMethod.PROFILE_I:
                     testValQuantity = CURRENT_TEXT;
                     testValUnit = CURRENT_UNIT;
                     // The profile tab is padded 2 wider than the others, and the result tab 1
                     // wider.
                     tabProfilePage.Text = (" " + PROFILE_I_TAB_LBL + " ").FixedTextWith(TAB_PROFILE_WIDTH + 2, tabControlMain.Font);
                     break;
-                case LogicPart.Model.TestMethod.ProfileP:
+                case LogicPart.Model.TestMethod.PROFILE_P:
                     testValQuantity = POWER_TEXT;
                     testValUnit = POWER_UNIT;
                     tabProfilePage.Text = (" " + PROFILE_P_TAB_LBL + " ").FixedTextWith(TAB_PROFILE_WIDTH + 2, tabControlMain.Font);
@@ -457,7 +457,7 @@ namespace SmartDeviceGUI
         {
             // The amount of tests in storage are checked at LOAD or START in the FormBattery View (Left top corner)
             int indexCounter = 0;
-            if (m_Logic.TooManyTestsInStorage(out indexCounter))
+            if (m_Logic.TooManyTestsInStorage(ref indexCounter))
             {
                 MsgBox.Show(MSG_TEXT_WARNING_MAX_AMOUNT_TESTS_EXCEEDED + indexCounter.ToString() + ".", MSG_HDR_WARNING, MessageBoxIcon.Warning, MsgBox.Buttons.OK);
                 return true;

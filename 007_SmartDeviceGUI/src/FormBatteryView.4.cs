@@ -10,12 +10,10 @@ using LogicPart.Model;
 using Microsoft.WindowsCE.Forms;
 using Evlevex;
 using LogLevel = Evlevex.Logger.LogLevel;
-using Evlevex.SystemWindows.Forms;
 using SmartDeviceGUI.Controls;
 using SmartDeviceGUI.Tools;
 using SmartDeviceGUI.Utils;
 using SmartDeviceGUI.ViewModel;
-using SmartDeviceGUI.ViewModel.Validators;
 
 namespace SmartDeviceGUI
 {
@@ -267,7 +265,7 @@ namespace SmartDeviceGUI
         {
             bool shouldCreateNewTest = false;
             // Questions for user...
-            using (StopTestDlg dlg = new StopTestDlg(lng, m_Logic.CurrentSession.MethodSettings.TestMethod != TestMethod.CELLTEST, false))
+            using (StopTestDlg dlg = new StopTestDlg(lng, m_Logic.CurrentSession.MethodSettings.TestMethod != TestMethod.V_LOGG, false))
             {
                 dlg.Location = new Point((this.Width - dlg.Width) / 2, (this.Height - dlg.Height) / 2);
                 dlg.ShowDialog();
@@ -297,7 +295,7 @@ namespace SmartDeviceGUI
             if (shouldCreateNewTest)
             {
                 NewTest(false, true);
-                m_Logic.CurrentSession.MethodSettings.TestMethod = TestMethod.CELLTEST;
+                m_Logic.CurrentSession.MethodSettings.TestMethod = TestMethod.V_LOGG;
 
                 RunTest();
             }
@@ -427,7 +425,7 @@ namespace SmartDeviceGUI
 
         private void CheckForCurrent()
         {
-            if (BatteryViewModel.SelectedMethod == TestMethod.POWER || BatteryViewModel.SelectedMethod == TestMethod.CURRENT)
+            if (BatteryViewModel.SelectedMethod == TestMethod.CONST_P || BatteryViewModel.SelectedMethod == TestMethod.CONST_I)
             {
                 reportUC1.setCurrentValue(BatteryViewModel.ActualCurrent);
             }
@@ -644,7 +642,7 @@ namespace SmartDeviceGUI
             tboxTestValue.Visible = lblTestValueUnit.Visible = BatteryViewModel.TestMethodHasSetValue;
             switch (testmethod)
             {
-                case TestMethod.CURRENT:
+                case TestMethod.CONST_I:
                     testValQuantity = CURRENT_TEXT; //Setting text for GUI PopUp.
                     testValUnit = CURRENT_UNIT;
                     tboxTestValue.StepValue = (decimal)MethodSettings.RESOLUTION_SETCURRENT;
@@ -653,7 +651,7 @@ namespace SmartDeviceGUI
                     testValBinding = new Binding("Value", BatteryViewModel, "IValue", false, DataSourceUpdateMode.OnPropertyChanged);
                     tboxTestValue.DataBindings.Add(testValBinding);
                     break;
-                case TestMethod.POWER:
+                case TestMethod.CONST_P:
                     testValQuantity = POWER_TEXT; //Setting text for GUI PopUp.
                     testValUnit = POWER_UNIT;
                     tboxTestValue.StepValue = (decimal)MethodSettings.RESOLUTION_POWER;
@@ -662,7 +660,7 @@ namespace SmartDeviceGUI
                     testValBinding = new Binding("Value", BatteryViewModel, "PValue", false, DataSourceUpdateMode.OnPropertyChanged);
                     tboxTestValue.DataBindings.Add(testValBinding);
                     break;
-                case TestMethod.RESISTANCE:
+                case TestMethod.CONST_R:
                     testValQuantity = RESISTANCE_TEXT; //Setting text for GUI PopUp.
                     testValUnit = RESISTANCE_UNIT;
                     tboxTestValue.StepValue = MethodSettings.RESOLUTION_RESISTANCE;
@@ -721,7 +719,7 @@ namespace SmartDeviceGUI
                     btnTempCorrection2.Enabled = false;
                     #endregion profile_P
                     break;
-                case TestMethod.DURATION:
+                case TestMethod.DUTY_CYCLE:
                     testValQuantity = PERCENT_TEXT; //Setting text for GUI PopUp.
                     testValUnit = PERCENT_UNIT;
                     tboxTestValue.StepValue = (decimal)0.1;
@@ -731,7 +729,7 @@ namespace SmartDeviceGUI
                     tboxTestValue.DataBindings.Add(testValBinding);
                     break;
 
-                case TestMethod.CELLTEST:
+                case TestMethod.V_LOGG:
                     break;
                 default:
                     break;

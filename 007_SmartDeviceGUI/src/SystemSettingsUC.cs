@@ -10,13 +10,10 @@ using System.Windows.Forms;
 using Localization;
 using LogicPart.Model;
 using SmartDeviceGUI.Controls;
-using SmartDeviceGUI.Enums;
 using SmartDeviceGUI.Tools;
 using SmartDeviceGUI.Utils;
-using SmartDeviceGUI.Utils.Localization;
 using Licensing;
 using System.Runtime.InteropServices;
-using SmartDeviceGUI.Help;
 
 using Evlevex;
 

@@ -72,7 +72,7 @@ namespace LogicPart.Model
         /// Stopped     // BVM Stopped, output suppressed
         /// </code>
         /// </summary>
-        public enum TestStatus { Ready, Locked, Running, Paused, Stopped, Ignore }
+        public enum TestStatus { Ready, Locked, Running, Paused, Stopped, Ignore, Started = Paused }
 
         public const string Status_ = "Status";
         public const string MAX_REC_VOLTAGE = "MaxRecVoltage";

@@ -39,6 +39,15 @@ namespace LogicPart.Model
         public static string TimeString_3 = "Time-manual";
         public const MethodSettings.CorrectionType TimeOption_3 = MethodSettings.CorrectionType.Time_Manual;
 
+        /// <summary>
+        /// Indexes into the rate and time standard lists (RateStdString, TimeStdString), under the
+        /// names the compensation views use.
+        /// </summary>
+        public static class RateStd { public const int Std60 = 0, Std80 = 1, Std81 = 2; }
+        public static class TimeStd { public const int _UsNone = 0, _DinNone = 1, Din38404 = 2, API1584_1985 = 3; }
+        public static class RateStandard { public const int NONE = 0, NEW_CORR_FACT = 1, LAST_CORR_FACT = 2; }
+        public static class TimeStandard { public const int NONE = 0, NEW_CORR_FACT = 1; }
+
         public const double CORR_FACTOR_MIN_VALUE_DEFAULT = 0;
         public const double CORR_FACTOR_MIN_VALUE_MANUAL = 0.1;
 

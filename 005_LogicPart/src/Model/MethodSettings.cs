@@ -22,7 +22,12 @@ namespace LogicPart.Model
             IEC_20,
             IEC_25,
             Rate_Manual,
-            Time_Manual
+            Time_Manual,
+            // The same methods under the names the views use.
+            NONE = None, TIME_AND_TEMPERATURE = IEEE_Time, TIME = Time_Manual,
+            SetNewTime = IEEE_Time, CorEndVoltage = IEC_20, UseTempCorETime = IEC_25,
+            TemperatureAndRateCorrected = IEEE_Rate, UseRateScreenManualSetting = Rate_Manual,
+            RateCorrectionManual = Rate_Manual, TimeCorrectionManual = Time_Manual
         }
 
         private CorrectionType correctionMethod;

@@ -6,7 +6,7 @@ namespace LogicPart.Model {
 		Dictionary<int, double> CorrectionFactors { get; set; }
 	}
 
-	public enum ProfileType { IProf, PProf }
+	public enum ProfileType { IProf, PProf, Current = IProf, CONSTANT_CURRENT = IProf, Power = PProf, CONSTANT_POWER = PProf }
 
 	/// <summary>
 	/// Test method types; the PROFILE entries correspond to the two ProfileType values.

@@ -5,12 +5,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
 using Evlevex;
-using LogicPart.Model.BVM;
-using DeviceEditor.ViewModel;
-using SmartDeviceGUI.Views.BVM;
+using static LogicPart.Model.BVM;
 using SmartDeviceGUI.Utils;
 using SmartDeviceGUI.ViewModel;
-using SmartDeviceGUI.Model;
 
 namespace SmartDeviceGUI.Controls
 {
@@ -181,7 +178,7 @@ namespace SmartDeviceGUI.Controls
 			int offsetHeight = 5;
 			yAxis.Location = new Point(offsetHeight, offsetWidth);
 			yAxis.Height = this.Height - xDivPanel.Height - offsetWidth;
-			yAxis.TextColor = SmartDeviceGUI.Utils.LayoutSettings.BatteryVoltageCol;
+			yAxis.TextColor = SmartDeviceGUI.LayoutSettings.BatteryVoltageCol;
 
 
 			xAxis.Location = new Point(yAxis.Location.X + yAxis.Width, yAxis.Height + yAxis.Location.Y);

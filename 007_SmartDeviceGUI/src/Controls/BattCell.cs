@@ -4,7 +4,6 @@ using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
 using SmartDeviceGUI.ViewModel;
-using Evlevex.Conversion;
 
 namespace SmartDeviceGUI.Controls
 {

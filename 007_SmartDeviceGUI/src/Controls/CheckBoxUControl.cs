@@ -1,8 +1,5 @@
 using System.Windows.Forms;
-using Licensing.ViewModel;
-using Licensing.Model;
 using Microsoft.WindowsCE.Forms;
-using Utils;
 using SmartDeviceGUI.Utils;
 
 namespace SmartDeviceGUI.Controls

@@ -4,11 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Localization;
-using Logic.DataCache;
-using Logic;
-using Logic.DataCache.Zone;
-using Logic.DataCache.Channel;
-using Logic.DataCache.Station;
 
 namespace SmartDeviceGUI.Tools {
   public class BVMSummaryBox : UserControl {

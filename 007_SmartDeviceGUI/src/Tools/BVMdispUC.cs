@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Evlevex;
 using LogicPart.Model;
 using SmartDeviceGUI.Controls;
-using SmartDeviceGUI.DBAccess;
 using LogicPart;
 using SmartDeviceGUI.ViewModel;
 

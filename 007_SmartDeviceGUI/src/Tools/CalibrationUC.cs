@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
 using System.IO;
 using System.Text;
-using Utils;
 
 namespace SmartDeviceGUI.Tools
 {
@@ -47,6 +46,10 @@ namespace SmartDeviceGUI.Tools
             /// </summary>
             public CalibrationStep(CalibrationStepEnum step, string desc, NodeIdEnum nodeId, List<int> sdoId, int amp, int scale, bool selectNext, string buttonText, bool contactorClosed, string unit, int allowedDiff)
                 : this(step, desc, new List<NodeIdEnum> { nodeId }, sdoId, amp, scale, selectNext, buttonText, contactorClosed, unit, allowedDiff)
+            { }
+
+            public CalibrationStep(CalibrationStepEnum step, string desc, NodeIdEnum nodeId, int sdoId, int amp, int scale, bool selectNext, string buttonText, bool contactorClosed, string unit, int allowedDiff)
+                : this(step, desc, nodeId, new List<int> { sdoId }, amp, scale, selectNext, buttonText, contactorClosed, unit, allowedDiff)
             { }
 
             public CalibrationStep(CalibrationStepEnum step, string desc, List<NodeIdEnum> nodeId, List<int> sdoId, int amp, int scale, bool selectNext, string buttonText, bool contactorClosed, string unit, int allowedDiff)

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TestManager;
-using Utils;
 using Localization;
 using SmartDeviceGUI.Controls;
 

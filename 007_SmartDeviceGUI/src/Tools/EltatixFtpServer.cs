@@ -8,7 +8,6 @@ using EltatixStorage;
 using System.Text;
 using System.Threading;
 using Microsoft.WindowsCE.Forms;
-using Utils;
 
 namespace SmartDeviceGUI.Tools
 {
@@ -22,7 +21,7 @@ namespace SmartDeviceGUI.Tools
         public delegate void SetTxt(string message);
         public delegate void SetInt(int value);
 
-        TestManager testManager;
+        EltatixStorage.TestManager testManager;
         SetTxt setInfo;
         SetInt setProgress;
         string UserName;
@@ -47,7 +46,7 @@ namespace SmartDeviceGUI.Tools
         bool IsImporting = false;
 
 
-        public EltatixFtpServer(TestManager _testManager, SetTxt _setInfo, SetInt _setProgress,
+        public EltatixFtpServer(EltatixStorage.TestManager _testManager, SetTxt _setInfo, SetInt _setProgress,
             string userName, string password, string id1, string id2, string id3, string id4)
         {
             testManager = _testManager;

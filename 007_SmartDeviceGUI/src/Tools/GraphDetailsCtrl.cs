@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Tools;
 using SmartDeviceGUI.Controls;
 using Localization;
 

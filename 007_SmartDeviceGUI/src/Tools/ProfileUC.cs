@@ -8,12 +8,10 @@ namespace SmartDeviceGUI.Tools
 
     using Localization;
     using LogicPart.Model;
-    using LogicPart.Model.SettingLevel;
     using Evlevex;
     using SmartDeviceGUI.Controls;
     using SmartDeviceGUI.Utils;
     using SmartDeviceGUI.ViewModel;
-    using SnapIn.Controls;
     using System.Collections.Generic;
 
     /// <summary>

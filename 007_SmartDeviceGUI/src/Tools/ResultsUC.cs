@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
-using Utilities;
 using LogicPart;
 using LogicPart.Model;
 using Localization;
@@ -190,13 +189,13 @@ namespace SmartDeviceGUI.Tools {
             // Labels come from the possibly localized fields, so Localize should run before this
             // for translated text to appear.
             switch (testMetod) {
-                case TestMethod.ConstantCurrent:
+                case TestMethod.CONST_I:
                     lblNominalValue.Text = NOMINAL_CURRENT_LBL;
                     lblNominalUnit.Text = "A";
                     nboxNominalValue.InternalHeader = NOMINAL_CURRENT_LBL;
                     break;
 
-                case TestMethod.ConstantPower:
+                case TestMethod.CONST_P:
                     lblNominalValue.Text = NOMINAL_POWER_LBL;
                     lblNominalUnit.Text = "kW";
                     nboxNominalValue.InternalHeader = NOMINAL_POWER_LBL;

@@ -9,10 +9,16 @@ namespace SmartDeviceGUI.Tools
     public enum ScreenPositions
     {
         CenterOfApplication,
-        CenterOfScreen,
+        // The application fills the screen, so its centre is the screen's.
+        CenterOfScreen = CenterOfApplication,
         CenterTop,
         CenterBottom,
         CenterBottomStopVisible,
-        FullScreen
+        FullScreen,
+        // No placement: the form keeps the location it was given.
+        None,
+        // The same positions under the names the forms use.
+        Top = CenterTop, Bottom = CenterBottom, Bottom_above_panel = CenterBottomStopVisible,
+        ScreenSize = FullScreen, SmallTopLeft = None
     }
 }

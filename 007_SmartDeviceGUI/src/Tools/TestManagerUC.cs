@@ -9,7 +9,6 @@ using System.Globalization;
 using LowLevel;
 using TestManager;
 using EltatixStorage;
-using Utils;
 using SmartDeviceGUI.Controls;
 using Evlevex;
 using Licensing;
@@ -379,10 +378,10 @@ namespace SmartDeviceGUI.Tools
                             new string[] { 
                                                                    
                         string.Format(setCultInfo,"{0:yyyy-MM-dd HH:mm}", time), 
-                        t.Battery.IX["IDField"][1],
-                        t.Battery.IX["IDField"][2],
-                        t.Battery.IX["IDField"][3],
-                        t.Battery.IX["IDField"][4],
+                        (string)t.Battery.IX["IDField"][1],
+                        (string)t.Battery.IX["IDField"][2],
+                        (string)t.Battery.IX["IDField"][3],
+                        (string)t.Battery.IX["IDField"][4],
                         duration }));
                     }
                     catch (Exception ex)

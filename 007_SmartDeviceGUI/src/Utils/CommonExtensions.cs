@@ -119,7 +119,7 @@ namespace SmartDeviceGUI.Utils
         /// Pads text with spaces until it just reaches width, or cuts it to the longest prefix not
         /// wider than width. Every step measures the string again, so the cost grows with length.
         /// </summary>
-        public static string FixedTextWith(string text, int width, System.Drawing.Font font)
+        public static string FixedTextWith(this string text, int width, System.Drawing.Font font)
         {
             string textOut = string.Empty;
             string textWithPad = string.Empty;
@@ -164,7 +164,7 @@ namespace SmartDeviceGUI.Utils
         /// <summary>
         /// Limit the text so that it fits width
         /// </summary>
-        public static string LimitedText(string text, int maxWidth, System.Drawing.Font font)
+        public static string LimitedText(this string text, int maxWidth, System.Drawing.Font font)
         {
             string textOut = string.Empty;
             int textOutWidth = 0;

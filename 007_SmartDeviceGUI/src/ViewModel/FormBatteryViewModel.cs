@@ -10,7 +10,6 @@ using Evlevex;
 using SmartDeviceGUI.Utils;
 using Localization;
 using System.Windows.Forms;
-using Utils;
 using LogicPart.Model;
 using System.Globalization;
 using HardwareAbstractionLayer;
@@ -133,12 +132,12 @@ namespace SmartDeviceGUI.ViewModel
         private double _BVMVoltageStopVal;
         public List<TestMethod> AllTestMethodsVal = new List<TestMethod>()
         {
-            TestMethod.CONSTANT_I,
-            TestMethod.CONSTANT_P,
-            TestMethod.CONSTANT_R,
+            TestMethod.CONST_I,
+            TestMethod.CONST_P,
+            TestMethod.CONST_R,
             TestMethod.PROFILE_I,
             TestMethod.PROFILE_P,
-            TestMethod.DUTYCYCLE,
+            TestMethod.DUTY_CYCLE,
             TestMethod.V_LOGG
         };
         private System.Globalization.CultureInfo SetCulture;
@@ -809,7 +808,7 @@ namespace SmartDeviceGUI.ViewModel
             get
             {
                 // Time compensation is offered only for constant current on a stopped test.
-                if (this.MethodSettings.TestMethod != TestMethod.CONSTANT_I)
+                if (this.MethodSettings.TestMethod != TestMethod.CONST_I)
                     return false;
 
                 if (this.Stopped)
@@ -828,7 +827,7 @@ namespace SmartDeviceGUI.ViewModel
         {
             get
             {
-                if (this.MethodSettings.TestMethod != TestMethod.CONSTANT_I)
+                if (this.MethodSettings.TestMethod != TestMethod.CONST_I)
                 {
                     if (!this.MethodSettings.TimeCompensationEnabled) return false;
                     return true;
@@ -842,7 +841,7 @@ namespace SmartDeviceGUI.ViewModel
             get
             {
                 bool tCmVisible =
-                    (this.SystemSettings.TemperatureCompensationEnabled && this.MethodSettings.TestMethod == TestMethod.CONSTANT_I) ||
+                    (this.SystemSettings.TemperatureCompensationEnabled && this.MethodSettings.TestMethod == TestMethod.CONST_I) ||
                     (this.MethodSettings.RateCompensationEnabled) ||
                     (this.MethodSettings.TimeCompensationEnabled);
 
@@ -879,7 +878,7 @@ namespace SmartDeviceGUI.ViewModel
         {
             get
             {
-                if (this.MethodSettings.TestMethod != TestMethod.CONSTANT_I) return false;
+                if (this.MethodSettings.TestMethod != TestMethod.CONST_I) return false;
                 if (this.Running) return false;
                 if (this.Stopped || this.Paused) return false;
 
@@ -2628,8 +2627,8 @@ namespace SmartDeviceGUI.ViewModel
                     // A notification that paused the test gets a translated stop cause prefix.
                     // Messages without arguments use the overload without arguments.
                     string ret =
-                        (note.CausedPause ? LogicPart.StatusMsg.Text(MsgID.STOPCAUSE) + ": " : "") +
-                        (note.Argc == 0 ? LogicPart.StatusMsg.Text(note.Msg) : LogicPart.StatusMsg.Text(note.Msg, note.Args));
+                        (note.CausedPause ? StatusMsg.Text(MsgID.STOPCAUSE) + ": " : "") +
+                        (note.Argc == 0 ? StatusMsg.Text(note.Msg) : StatusMsg.Text(note.Msg, note.Args));
                     return ret;
                 }
                 catch (Exception e)

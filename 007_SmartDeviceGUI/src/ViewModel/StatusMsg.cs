@@ -92,7 +92,7 @@ namespace SmartDeviceGUI.ViewModel
                 new m(MsgID.Protection_Heat, "Heat Protection Active"),
                 new m(MsgID.Wrong_Polarity, "Wrong Polarity"),
                 new m(MsgID.Wrong_Polarity_VSENSE, "Wrong Polarity VSENSE"),
-                new m(MsgID.Ready, "Not Loaded"),
+                new m(MsgID.NotLoaded, "Not Loaded"),
                 new m(MsgID.Idle, "Not Started"),
                 new m(MsgID.Testing, "Running"),
                 new m(MsgID.Paused, "Paused"),
