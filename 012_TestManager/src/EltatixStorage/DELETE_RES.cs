@@ -28,6 +28,10 @@ namespace EltatixStorage
         /// <summary>
         /// Something failed when deleting, and the current test was selected, the entire view must be reset
         /// </summary>
-        FailedAndReset
+        FailedAndReset,
+
+        // The same results under the names the callers use.
+        UNKNOWN_ERROR = Failed, DB_CORRUPT = FailedAndReset, Workspace = Reset, TrashEmpty_And_WorkspaceDeleted = FailedAndReset,
+        GALVANOSTATIC_RESET_TEST_CREATED = Reset, POTENTIOSTATIC_RESET_TEST_CREATED = FailedAndReset
     }
 }

@@ -8,7 +8,10 @@ namespace EltatixStorage
         OK,
         INVALID,
         FAILED,
-        CANCELED
+        CANCELED,
+        // The same results under the names the export and its callers use.
+        ABORTED = CANCELED, ABORTED_XMLERROR = INVALID, ABORTED_UNKNOWN = FAILED,
+        SUCCESS = OK, ELTATIX_ERROR = FAILED, READ_ERROR = INVALID, USB_ERROR = CANCELED
     }
 
     /// <summary>
@@ -20,7 +23,9 @@ namespace EltatixStorage
         INVALID,
         ALLREADY_EXISTING,
         UNDELETED,
-        FAILED
+        FAILED,
+        // The same results under the names the callers use.
+        FAIL = FAILED, ERR_FILE_NOT_TESTCASE = INVALID, TEST_EXISTS = ALLREADY_EXISTING, TEST_RECOVERED = UNDELETED
     }
 
     /// <summary>
@@ -31,6 +36,8 @@ namespace EltatixStorage
         OK,
         FAILED,
         CANCELED,
-        NOTAPPLICABLE
+        NOTAPPLICABLE,
+        // The same results under the names the callers use.
+        SUCCESS = OK, ELTATIX_ERROR = FAILED, USB_ERROR = CANCELED, SUCCESS_TEST_HAS_NO_CHANNELS = NOTAPPLICABLE
     }
 }

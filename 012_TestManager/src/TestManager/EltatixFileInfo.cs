@@ -37,7 +37,9 @@ namespace TestManager
     public enum EltatixFileType
     {
         EltatixWin,
-        T900XML
+        T900XML,
+        // The same kinds under the names the views use.
+        TestCaseFile = T900XML, Eltatix900Xml = T900XML, EltatixWinMain = EltatixWin, EltatixDataFile = EltatixWin, ScreenConfigFile = EltatixWin
 
     }
 }
