@@ -8,6 +8,9 @@ using Xunit;
 
 namespace Tests
 {
+    // DAO keeps the last opened database's marker path and test limit in statics, so the classes
+    // that open databases run one after another.
+    [Collection("Storage")]
     public class StorageTests
     {
         static string NewDir()

@@ -24,7 +24,7 @@ namespace TestManager
         #region Accessors
         public NamedFieldIndex Setup
         {
-            get { return source.TestBag("Setting"); }
+            get { return source.TestBag("Settings"); }
         }
         public NamedFieldIndex Battery
         {

@@ -1,0 +1,175 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Xml;
+using EltatixStorage;
+using HardwareAbstractionLayer;
+using LogicPart;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Storage")]
+    public class TestManagerTests
+    {
+        static string NewDir()
+        {
+            return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        }
+
+        // As SmartDevice opens them: the database, then the TestManager over it.
+        static TestManager.TestManager Open(string dir, int maxTests = 5, int size = 4)
+        {
+            return new TestManager.TestManager(Storage.DAO.Open("db", dir, maxTests, size));
+        }
+
+        static readonly DateTime Start = new DateTime(2020, 1, 2, 3, 4, 5);
+
+        // A test with a setting and an event (the test list shows only such tests), then a new one.
+        static void Stored(TestManager.TestManager tm)
+        {
+            tm.TestSetup["Current"] = 7.0;
+            tm.StatusChange(new StatusEvent(STATUS.STOPPED, REASON.USER, Start, ""));
+            tm.Reset();
+        }
+
+        [Fact]
+        public void ASessionIsStoredAndReadBackAfterReopening()
+        {
+            string dir = NewDir();
+            TestManager.TestManager tm = Open(dir);
+            Assert.Equal(STATUS.NOTSTARTED, tm.Status);
+            tm.TestSetup["Current"] = 12.5;
+            tm.Battery.IX["IDField"][1] = "B 1";
+            tm.Results["Discharge_Time"] = TimeSpan.FromMinutes(1);
+            tm.StatusChange(new StatusEvent(STATUS.RUNNING, REASON.USER, Start, ""));
+            tm.StatusChange(new StatusEvent(STATUS.PAUSED, REASON.VOLTAGE_LIMIT, Start.AddMinutes(1), "d"));
+            tm.StatusUpdate(STATUS.PAUSED, STATUS.STOPPED);
+            tm.SaveSampel("U", 1000, 12.25);
+
+            TestManager.TestManager again = Open(dir);
+            Assert.Equal(STATUS.STOPPED, again.Status);
+            Assert.Equal(REASON.VOLTAGE_LIMIT, again.StatusHistory.Last().Reason);
+            Assert.Equal(Start, again.TestStart);
+            Assert.Equal(TimeSpan.FromMinutes(1), again.TestDuration);
+            Assert.Equal(12.25, again.Data("U").Single().d);
+            Test listed = again.TestList.Single();
+            Assert.Equal(12.5, listed.Setup["Current"]);
+            Assert.Equal("B_1,,,,", listed.Name);
+        }
+
+        [Fact]
+        public void DeletedTestsReturnUntilTheTrashIsEmptiedAndEmptyingTheOpenTestStartsANewOne()
+        {
+            TestManager.TestManager tm = Open(NewDir());
+            Stored(tm);
+            tm.StatusChange(new StatusEvent(STATUS.STOPPED, REASON.USER, Start.AddHours(1), ""));
+            Test first = tm.TestList.First();
+
+            Assert.Equal(DELETE_RES.Simple, tm.Delete(first));
+            Assert.Single(tm.TestList);
+            tm.Undelete();
+            Assert.Equal(2, tm.TestList.Count);
+
+            tm.Delete(first);
+            Assert.Equal(DELETE_RES.Ok, tm.EmptyTrash());
+            tm.Delete(tm.TestList.Single());
+            Assert.Equal(DELETE_RES.GALVANOSTATIC_RESET_TEST_CREATED, tm.EmptyTrash());
+            Assert.Empty(tm.TestList);
+            Assert.Equal(STATUS.NOTSTARTED, tm.Status);
+        }
+
+        [Fact]
+        public void AnExportedTestImportsOnceAndADeletedCopyIsRecovered()
+        {
+            string usb = NewDir();
+            Directory.CreateDirectory(usb);
+            string file = Path.Combine(usb, "t.XML");
+            TestManager.TestManager tm = Open(NewDir());
+            tm.ValidationType = ValidationType.Schema;
+            tm.Battery.IX["IDField"][1] = "B1";
+            tm.TestSetup["T_Method"] = "CONST_I";
+            tm.StatusChange(new StatusEvent(STATUS.RUNNING, REASON.USER, Start, "d"));
+            tm.SaveSampel("U", 1000, 12.25);
+            Assert.Equal(EXPORT_RES.SUCCESS, tm.ExportXml(tm.TestList.Single(), file));
+
+            TestManager.TestManager other = Open(NewDir());
+            other.ValidationType = ValidationType.Schema;
+            Assert.Equal(IMPORT_RES.OK, other.ImportXml(file));
+            Test t = other.TestList.Single();
+            Testspace ts = (Testspace)t.Testspace;
+            Assert.Equal("B1,,,,", t.Name);
+            Assert.Equal(Start, t.Start);
+            Assert.Equal("CONST_I", ts.TestSetup["T_Method"]);
+            Assert.Equal(12.25, ts.Data("U").Single().d);
+
+            Assert.Equal(IMPORT_RES.TEST_EXISTS, other.ImportXml(file));
+            other.Delete(t);
+            Assert.Equal(IMPORT_RES.TEST_RECOVERED, other.ImportXml(file));
+            Assert.Single(other.TestList);
+        }
+
+        [Fact]
+        public void AFileThatIsNoTestIsRefusedAndAnImportThatDoesNotFitLeavesNothing()
+        {
+            string usb = NewDir();
+            Directory.CreateDirectory(usb);
+            string bad = Path.Combine(usb, "bad.XML"), big = Path.Combine(usb, "big.XML");
+            File.WriteAllText(bad, "not a test");
+            StringBuilder xml = new StringBuilder("<Test Version='1.0' GlobalId='" + Guid.NewGuid() + "'><Results>"
+                + "<Event Time='2020-01-02T03:04:05'><Cause>USER</Cause><Details /><Event>STOPPED</Event></Event><TimeSeries ParameterName='U'>");
+            for (int i = 0; i < 40000; i++)
+                xml.Append("<Sample Time='" + i + "'>12.250</Sample>");
+            File.WriteAllText(big, xml.Append("</TimeSeries></Results></Test>").ToString());
+
+            TestManager.TestManager tm = Open(NewDir(), 5, 1);
+            Assert.Equal(IMPORT_RES.ERR_FILE_NOT_TESTCASE, tm.ImportXml(bad));
+            Assert.Equal(IMPORT_RES.FAIL, tm.ImportXml(big));
+            Assert.Empty(tm.TestList);
+            Assert.Equal(0, tm.SamplesStored);
+        }
+
+        [Fact]
+        public void TheStoredTestsLimitIsReachedAtTheLimitPlusTheTolerance()
+        {
+            TestManager.TestManager tm = Open(NewDir(), 2);
+            for (int i = 0; i < 3; i++)
+                Stored(tm);
+            int exceeded = 0;
+            Assert.False(tm.MaxStoredTestsReached(ref exceeded, 2));
+            Assert.True(tm.MaxStoredTestsReached(ref exceeded, 1));
+            Assert.Equal(2, exceeded);
+        }
+
+        [Fact]
+        public void AVoltageStopLimitReachedPausesTheRunningTestForThatReason()
+        {
+            TestManager.TestManager tm = Open(NewDir());
+            EltatixSim sim = new EltatixSim(110, 48, 30, 1, true);
+            Logic logic = new Logic(sim, null, tm, true);
+            sim.Connected = true;
+            // The start-up of FormBatteryView.LoadSession: a new session, nothing interrupted.
+            logic.CurrentTestSessionInitialized();
+            logic.TestSessionInterrupted();
+            Until(() => logic.TestStartable);
+            logic.StartTest();
+            Assert.Equal(STATUS.RUNNING, tm.Status);
+
+            logic.CurrentSession.LimitSettings.Voltage.Stop.Enabled = true;
+            logic.CurrentSession.LimitSettings.Voltage.Stop.Value = 200;
+            Until(() => tm.Status == STATUS.PAUSED);
+            Assert.Equal(REASON.VOLTAGE_LIMIT, tm.StatusHistory.Last().Reason);
+            sim.Close();
+        }
+
+        static void Until(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!condition() && DateTime.Now < end)
+                Thread.Sleep(50);
+            Assert.True(condition());
+        }
+    }
+}
