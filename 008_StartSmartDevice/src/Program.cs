@@ -13,6 +13,7 @@ using Microsoft.Win32;
 using System.IO;
 using System.ComponentModel;
 using Evlevex;
+using Tools = SmartDeviceGUI.Tools;
 
 namespace Start_SmartDevice
 {
@@ -92,7 +93,9 @@ namespace Start_SmartDevice
 
 
                 TurnOffChineseInput();
-                Evlevex.Memory.Checker.RegStatus(new Evlevex.Memory.StatusCE());
+                // The memory status comes from Windows CE's own API; elsewhere none is reported.
+                if (Environment.OSVersion.Platform == PlatformID.WinCE)
+                    Evlevex.Memory.Checker.RegStatus(new Evlevex.Memory.StatusCE());
 
                 // The simulator dialog is shown when the marker file exists or when the setting is
                 // on.

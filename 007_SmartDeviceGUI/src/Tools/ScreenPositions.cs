@@ -19,6 +19,6 @@ namespace SmartDeviceGUI.Tools
         None,
         // The same positions under the names the forms use.
         Top = CenterTop, Bottom = CenterBottom, Bottom_above_panel = CenterBottomStopVisible,
-        ScreenSize = FullScreen, SmallTopLeft = None
+        ScreenSize = FullScreen, SmallTopLeft = None, Center = CenterOfApplication
     }
 }
