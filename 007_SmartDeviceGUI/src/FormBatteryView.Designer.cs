@@ -2682,6 +2682,7 @@ namespace SmartDeviceGUI
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "FormBatteryView";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "FormBatteryView";
             this.Load += new System.EventHandler(this.FormBatteryTestLoad);
             this.Closing += new System.ComponentModel.CancelEventHandler(this.FormBatteryTest_Closing);

@@ -237,7 +237,9 @@ namespace Start_SmartDevice
             string _sString = string.Empty;
             _appName = System.Reflection.Assembly.GetExecutingAssembly().GetName().Name.ToUpper();
             _currentDirectory = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase.ToUpper();
-            _sString = _currentDirectory.Replace(_appName + ".EXE", string.Empty).Replace("FILE:///", string.Empty);
+            // The folder of the code base's local path, as it is spelled: an upper-cased path is not
+            // found on a file system that tells case apart.
+            _sString = Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + "\\";
             return _sString;
 
         }

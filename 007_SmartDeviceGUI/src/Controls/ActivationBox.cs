@@ -218,7 +218,7 @@ namespace SmartDeviceGUI.Controls
 			double stepB = (double)(this.Height - 1) / ((MMouseDown ? this.MouseDownColor.B : this.DeactiveColor.B) - this.GradDeactiveColor.B);
 
 			// Gradient-Image
-			Bitmap linearGradient = new Bitmap(1, this.Height - 1, System.Drawing.Imaging.PixelFormat.Format16bppRgb565);
+			Bitmap linearGradient = new Bitmap(1, this.Height - 1, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
 			// Step for each pixel & setting the color for the pixel.
 			for (int y = 0; y < this.Height - 1; y++)
@@ -360,7 +360,7 @@ namespace SmartDeviceGUI.Controls
 
 			// Everything is drawn into an off-screen bitmap and copied in one step. Together with
 			// the empty OnPaintBackground, this avoids flicker while the knob slides.
-			using (Image backBuffer = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format16bppRgb565))
+			using (Image backBuffer = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb))
 			using (Graphics gr = Graphics.FromImage(backBuffer))
 			using (Pen border = new Pen(Focused ? this.FocusedBorderColor : this.NormalBorderColor))
 			using (Pen normalBorder = new Pen(this.OuterBorderColor))

@@ -305,7 +305,7 @@ namespace SmartDeviceGUI.Controls
             // Everything is drawn into an off-screen 16-bit bitmap and then copied to the screen
             // in one call, so a half-drawn frame is never shown. Together with the empty
             // OnPaintBackground this avoids flicker.
-            using (Image offImage = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format16bppRgb565))
+            using (Image offImage = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb))
             {
                 using (Graphics screenGraphics = Graphics.FromImage(offImage))
                 {

@@ -380,7 +380,7 @@ namespace SmartDeviceGUI.Controls
         {
             // A 16-bit bitmap matches the device display and avoids flicker from drawing straight
             // to screen.
-            using (Image bufimage = new Bitmap(Width, Height, PixelFormat.Format16bppRgb565))
+            using (Image bufimage = new Bitmap(Width, Height, PixelFormat.Format32bppArgb))
             using (Graphics g = Graphics.FromImage(bufimage))
             using (Brush tmpBrush = new SolidBrush(GraphAreaColor))
             {

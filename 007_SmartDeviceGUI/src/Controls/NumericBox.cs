@@ -271,7 +271,7 @@ namespace SmartDeviceGUI.Controls
         {
             // Drawing goes through an off-screen bitmap that is copied to the screen once, which
             // pairs with the empty OnPaintBackground to avoid flicker.
-            using (Image offImage = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format16bppRgb565))
+            using (Image offImage = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb))
             {
                 using (Graphics screenGraphics = Graphics.FromImage(offImage))
                 using (Pen enPen = new Pen(this.Focused ? this.FocusedBorderColor : this.NormalBorderColor))

@@ -242,7 +242,7 @@ namespace SmartDeviceGUI.Controls
         /// <param name="pe"></param>
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs pe)
         {
-            using (Image offImage = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format16bppRgb565))
+            using (Image offImage = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb))
             {
                 using (Graphics screenGraphics = Graphics.FromImage(offImage))
                 using (Pen enPen = new Pen(this.Focused ? this.FocusedBorderColor : this.NormalBorderColor, 1.8f))

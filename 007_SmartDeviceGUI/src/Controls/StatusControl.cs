@@ -183,7 +183,7 @@ namespace SmartDeviceGUI.Controls {
 					double bStep = (double)Width / (double)((MMouseDown ? BackColor.B : BackColorGrad.B) - BackColor.B);
 
 					System.Drawing.Imaging.PixelFormat pixelFormat;
-					pixelFormat = System.Drawing.Imaging.PixelFormat.Format16bppRgb565;
+					pixelFormat = System.Drawing.Imaging.PixelFormat.Format32bppArgb;
 
 					bmp = new Bitmap( Width, 1, pixelFormat );
 					for( int i=0; i<Width; i++ ) {
@@ -207,7 +207,7 @@ namespace SmartDeviceGUI.Controls {
 					double bStep = (double)Height / (double)((MMouseDown ? BackColor.B : BackColorGrad.B) - BackColor.B);
 
 					System.Drawing.Imaging.PixelFormat pixelFormat;
-					pixelFormat = System.Drawing.Imaging.PixelFormat.Format16bppRgb565;
+					pixelFormat = System.Drawing.Imaging.PixelFormat.Format32bppArgb;
 
 					bmp = new Bitmap( 1, Height, pixelFormat );
 					for( int i=0; i<Height; i++ ) {
@@ -235,7 +235,7 @@ namespace SmartDeviceGUI.Controls {
 			#endregion
 
 			// Store the results of drawing before copying it to the screen.
-			using( Bitmap bufferBmp = new Bitmap( this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format16bppRgb565 )) {
+			using( Bitmap bufferBmp = new Bitmap( this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb )) {
 
 				using( Graphics g = Graphics.FromImage( bufferBmp ) ) {
 

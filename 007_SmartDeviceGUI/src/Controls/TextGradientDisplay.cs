@@ -202,7 +202,7 @@ namespace SmartDeviceGUI.Controls {
 				double gStep = (double)this.Width / (double)(BackColorGrad.G - BackColor.G);
 				double bStep = (double)this.Width / (double)(BackColorGrad.B - BackColor.B);
 
-				bmp = new Bitmap( this.Width, 1, PixelFormat.Format16bppRgb565 );
+				bmp = new Bitmap( this.Width, 1, PixelFormat.Format32bppArgb );
 				for( int i = 0; i < this.Width; i++ ) {
 					// Clamped to 0..255 because Color.FromArgb rejects values outside that range.
 					int r = Math.Max( Math.Min( BackColor.R + (int)(i / rStep), 255 ), 0 );
@@ -220,7 +220,7 @@ namespace SmartDeviceGUI.Controls {
 				double gStep = (double)this.Height / (double)(BackColorGrad.G - BackColor.G);
 				double bStep = (double)this.Height / (double)(BackColorGrad.B - BackColor.B);
 
-				bmp = new Bitmap( 1, this.Height, PixelFormat.Format16bppRgb565 );
+				bmp = new Bitmap( 1, this.Height, PixelFormat.Format32bppArgb );
 				for( int i = 0; i < this.Height; i++ ) {
 					int r = Math.Max( Math.Min( BackColor.R + (int)(i / rStep), 255 ), 0 );
 					int g = Math.Max( Math.Min( BackColor.G + (int)(i / gStep), 255 ), 0 );
@@ -264,7 +264,7 @@ namespace SmartDeviceGUI.Controls {
 			}
 			#endregion
 
-			using( Image bufferBmp = new Bitmap( this.Width, this.Height, PixelFormat.Format16bppRgb565 ) ) {
+			using( Image bufferBmp = new Bitmap( this.Width, this.Height, PixelFormat.Format32bppArgb ) ) {
 				using( Graphics g = Graphics.FromImage( bufferBmp ) ) {
 
 					#region brushes

@@ -582,7 +582,7 @@ namespace SmartDeviceGUI.Controls
 				else if (this.Text.Length > 0)
 				{
 					// create a bitmap as big as the control 
-					using (Image bmp = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format16bppRgb565))
+					using (Image bmp = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb))
 					{
 						// create a graphics from the bitmap to measure strings
 						using (Graphics surface = Graphics.FromImage(bmp))
@@ -906,7 +906,7 @@ namespace SmartDeviceGUI.Controls
 
 				int offsetRightTextEntry = 15;
 
-				using (Image bmp = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format16bppRgb565))
+				using (Image bmp = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb))
 				{
 					using (Graphics surface = Graphics.FromImage(bmp))
 					{
@@ -967,7 +967,7 @@ namespace SmartDeviceGUI.Controls
 			try
 			{
 				// Image that functions as temporary buffer, painting target, deleted right after
-				using (Image bmp = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format16bppRgb565))
+				using (Image bmp = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb))
 				{
 					// create a graphics from the bitmap to measure strings
 					using (Graphics surface = Graphics.FromImage(bmp))
@@ -1265,7 +1265,7 @@ namespace SmartDeviceGUI.Controls
             // and restore last one: also this must be done event by event
             lines = this.GetTextLines();					
 
-            using (Image bmp = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format16bppRgb565))
+            using (Image bmp = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb))
             {
                 // create a graphics from the bitmap to measure strings
                 using (Graphics surface = Graphics.FromImage(bmp))

@@ -217,7 +217,7 @@ namespace SmartDeviceGUI.Utils
 
             // A 1×1 bitmap gives a Graphics object for measuring without needing a visible
             // control. Both are disposed after each call.
-            using (var image = new Bitmap(1, 1, PixelFormat.Format16bppRgb565))
+            using (var image = new Bitmap(1, 1, PixelFormat.Format32bppArgb))
             using (var g = Graphics.FromImage(image))
             {
                 result = g.MeasureString(s, font);

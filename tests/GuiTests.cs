@@ -1,0 +1,71 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using LogicPart;
+using SmartDeviceGUI.Tools;
+using SmartDeviceGUI.Utils;
+using SmartDeviceGUI.ViewModel;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Storage")]
+    public class GuiTests
+    {
+        [Fact]
+        public void StatusTextsFollowTheMessageAndItsArguments()
+        {
+            Assert.Equal("Cell 7 < Stop Limit", StatusMsg.Text(MsgID.PausedCellVoltage, 7));
+            Assert.Equal("BVM A searching 12", StatusMsg.Text(MsgID.BvmChainSearching, "A", 12));
+            Assert.Equal("Not Loaded", StatusMsg.Text(MsgID.NotLoaded));
+            Assert.Equal("Ready", StatusMsg.Text(MsgID.Ready));
+            Assert.Equal(string.Empty, StatusMsg.Text(MsgID.None));
+        }
+
+        [Fact]
+        public void NumbersParseWithCommaOrDotAndOtherTextIsRefused()
+        {
+            double v;
+            Assert.True(CommonExtensions.isNumeric("1,5", CultureInfo.InvariantCulture, out v));
+            Assert.Equal(1.5, v);
+            Assert.False(CommonExtensions.isNumeric("1.5 V", CultureInfo.InvariantCulture, out v));
+            Assert.True(double.IsNaN(v));
+        }
+
+        [Fact]
+        public void FtpServerListsFetchesAndDeletesStoredTestsOnLoopback()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            TestManager.TestManager tm = new TestManager.TestManager(Storage.DAO.Open("db", dir, 5, 4));
+            tm.TestSetup["Current"] = 7.0;
+            tm.StatusChange(new StatusEvent(STATUS.STOPPED, REASON.USER, new DateTime(2020, 1, 2, 3, 4, 5), ""));
+            tm.Reset();
+            string file = tm.TestList.Single().Name + "2020-01-02_03-04-05.xml";
+
+            int port = new Random().Next(20000, 40000);
+            using (EltatixFtpServer ftp = new EltatixFtpServer(tm, null, null, "user", "pw", "a", "b", "c", "d"))
+            {
+                ftp.Listen(port);
+                WebClient client = new WebClient { Credentials = new NetworkCredential("user", "pw") };
+                string uri = "ftp://127.0.0.1:" + port + "/";
+
+                FtpWebRequest list = (FtpWebRequest)WebRequest.Create(uri);
+                list.Method = WebRequestMethods.Ftp.ListDirectory;
+                list.Credentials = client.Credentials;
+                using (StreamReader r = new StreamReader(list.GetResponse().GetResponseStream()))
+                    Assert.Contains(file, r.ReadToEnd());
+
+                string xml = client.DownloadString(uri + file);
+                Assert.Contains("<Test", xml);
+
+                FtpWebRequest delete = (FtpWebRequest)WebRequest.Create(uri + file);
+                delete.Method = WebRequestMethods.Ftp.DeleteFile;
+                delete.Credentials = client.Credentials;
+                delete.GetResponse().Close();
+                Assert.Empty(tm.TestList);
+            }
+        }
+    }
+}
