@@ -164,6 +164,18 @@ namespace Tests
             sim.Close();
         }
 
+        // Away from desktop Windows the USB drive is the folder "Hard Disk" under the root.
+        [Fact]
+        public void TheUsbDriveIsFoundAndItsTestFilesListed()
+        {
+            Directory.CreateDirectory("/Hard Disk");
+            File.WriteAllText("/Hard Disk/usb-drive-test.XML", "<Test/>");
+            TestManager.EltatixUSBHDrive usb = new TestManager.EltatixUSBHDrive();
+            Assert.True(usb.HardDriveWasLocated());
+            Assert.Contains(usb.EltatixFileList, f => f.FileInfo.Name == "usb-drive-test.XML");
+            File.Delete("/Hard Disk/usb-drive-test.XML");
+        }
+
         static void Until(Func<bool> condition)
         {
             DateTime end = DateTime.Now.AddSeconds(20);

@@ -95,11 +95,11 @@ namespace TestManager
 
         private List<string> GetUsbPaths()
         {
-            // On Windows CE the drives appear as folders under the root, and elsewhere folders
-            // under C:\ are searched.
-            string path = (Environment.OSVersion.Platform != PlatformID.WinCE) ? @"C:\" : @"\";
+            // On desktop Windows folders under C:\ are searched. Elsewhere (Windows CE, and a
+            // system with a single root) the drives appear as folders under the root.
+            string path = (Environment.OSVersion.Platform == PlatformID.Win32NT) ? @"C:\" : System.IO.Path.DirectorySeparatorChar.ToString();
             List<string> allDrives = (path != null) ? Directory.GetDirectories(path).ToList() :  new List<string>{"","","",""};
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 // The match is a substring test on the full folder path, so any folder containing
                 // "Hard Disk" qualifies.
