@@ -194,6 +194,7 @@ namespace SmartDevice
             Controls.Add(_lblInterval);
             Controls.Add(_tbInterval);
             Name = "GetIntervalAndTime";
+            StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             Text = "GetIntervalAndTime";
             ResumeLayout(false);
         }

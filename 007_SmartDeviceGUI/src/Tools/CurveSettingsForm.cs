@@ -808,6 +808,7 @@ namespace SmartDeviceGUI.Tools
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "CurveSettingsForm";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.panel3.ResumeLayout(false);
             this.panelU.ResumeLayout(false);
             this.panelI.ResumeLayout(false);

@@ -215,6 +215,7 @@ namespace SmartDeviceGUI.Tools
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "ProgressBoxAsync";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			this.Load += new System.EventHandler(this.ProgressbarBoxLoad);
 			this.ResumeLayout(false);
 

@@ -505,6 +505,7 @@ namespace SmartDeviceGUI.Tools
       this.MaximizeBox = false;
       this.MinimizeBox = false;
       this.Name = "CommonSmDFileDialog";
+      this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
       this.pnlRight.ResumeLayout(false);
       this.pnlRightTop.ResumeLayout(false);
       this.ResumeLayout(false);

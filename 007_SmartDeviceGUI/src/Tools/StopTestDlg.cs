@@ -217,6 +217,7 @@ namespace SmartDeviceGUI.Tools
 			this.Controls.Add(this.panel1);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.Name = "StopTestDlg";
+			this.StartPosition = FormStartPosition.Manual;
 			this.Text = "StopTestDlg";
 			this.panel1.ResumeLayout(false);
 			this.ResumeLayout(false);

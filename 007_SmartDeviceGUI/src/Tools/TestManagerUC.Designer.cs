@@ -286,6 +286,7 @@ namespace SmartDeviceGUI.Tools
             this.Controls.Add(this.btnDelete);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Name = "TestManagerUC";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Load += new System.EventHandler(this.TestManagerUC_Load);
             this.Closed += new System.EventHandler(this.TestManagerUC_Closed);
             this.pnlTestsInDB.ResumeLayout(false);

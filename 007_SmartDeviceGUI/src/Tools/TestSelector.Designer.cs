@@ -74,6 +74,7 @@ namespace SmartDeviceGUI.Tools
             this.ForeColor = System.Drawing.SystemColors.ControlDark;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Name = "TestSelector";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "TestSelector";
             this.panel1.ResumeLayout(false);
             this.ResumeLayout(false);
