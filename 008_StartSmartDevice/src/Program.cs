@@ -231,15 +231,13 @@ namespace Start_SmartDevice
 
         static string GetAssamblyDirectoryPath()
         {
-            string _appName;
             string _currentDirectory;
 
             string _sString = string.Empty;
-            _appName = System.Reflection.Assembly.GetExecutingAssembly().GetName().Name.ToUpper();
-            _currentDirectory = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase.ToUpper();
+            _currentDirectory = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase;
             // The folder of the code base's local path, as it is spelled: an upper-cased path is not
             // found on a file system that tells case apart.
-            _sString = Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + "\\";
+            _sString = Path.GetDirectoryName(new Uri(_currentDirectory).LocalPath) + "\\";
             return _sString;
 
         }

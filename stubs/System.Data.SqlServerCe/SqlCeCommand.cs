@@ -32,7 +32,8 @@ namespace System.Data.SqlServerCe
             sql = Regex.Replace(sql, @"^(\s*insert)\s+(?!into\b)", "$1 into ", ic);
             sql = Regex.Replace(sql, @"^(\s*delete)\s+(?!from\b)", "$1 from ", ic);
             sql = Regex.Replace(sql, @"\(\s*\w+\s*\)\s*values\s*\(\s*default\s*\)", "default values", ic);
-            for (Match m = Regex.Match(sql, @"\btop\s*\(\s*(\d+)\s*\)", ic); m.Success; m = Regex.Match(sql, @"\btop\s*\(\s*(\d+)\s*\)", ic))
+            Regex top = new Regex(@"\btop\s*\(\s*(\d+)\s*\)", ic);
+            for (Match m = top.Match(sql); m.Success; m = top.Match(sql))
             {
                 int end = m.Index + m.Length, depth = 0;
                 bool quoted = false;
