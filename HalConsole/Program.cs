@@ -12,7 +12,12 @@ namespace HalConsole
 	{
 		public static void Main()
 		{
-			EltatixHalCmd cmd = new EltatixHalCmd(Console.Write, new EltatixSim(110, 48, 30, 1, true), typeof(Program).Assembly.GetName().FullName);
+			EltatixSim sim = new EltatixSim(110, 48, 30, 1, true);
+			// The limits the main program sets from the licence (SmartDevice); the simulator caps at them.
+			sim.MaxAllowedCurrent = Licensing.EltatixLicense.MaxCurrent;
+			sim.MaxAllowedPower = Licensing.EltatixLicense.MaxPower;
+			sim.MaxAllowedVoltage = Licensing.EltatixLicense.MaxVoltage;
+			EltatixHalCmd cmd = new EltatixHalCmd(Console.Write, sim, typeof(Program).Assembly.GetName().FullName);
 			string line;
 			while ((line = Console.ReadLine()) != null && cmd.SendLine(line))
 				;

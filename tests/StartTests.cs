@@ -14,12 +14,14 @@ namespace Tests
     public class StartTests
     {
         // Runs Program.Main with the selection dialog's marker file in place, answers the dialog
-        // with "Simulator" as a user would, and closes the main window once it is shown.
+        // with "Simulator" as a user would, runs the simulator menu's monkey test for a few
+        // seconds, and closes the main window.
         [Fact]
-        public void TheProgramStartsOnTheSimulatorAndOpensTheMainWindow()
+        public void TheProgramStartsOnTheSimulatorOpensTheMainWindowAndRunsTheMonkeyTest()
         {
             Directory.CreateDirectory("/SDMemory");
             File.WriteAllText("/SDMemory/ShowSimSelDlg", "");
+            File.WriteAllText("/SDMemory/Settings.xml", "<Settings><Params><Param key=\"SIM_DebugMode\" value=\"true\"/></Params></Settings>");
             MethodInfo main = Type.GetType("Start_SmartDevice.Program, StartSmartDevice")
                 .GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
             Exception failure = null;
@@ -28,6 +30,7 @@ namespace Tests
                 try { main.Invoke(null, new object[] { new string[0] }); }
                 catch (Exception e) { failure = e; }
             });
+            program.IsBackground = true; // a failed check leaves no window holding the runner
             program.Start();
 
             string seen = null;
@@ -50,7 +53,18 @@ namespace Tests
             }
             Assert.NotNull(mainWindow);
             Assert.False(File.Exists("/SDMemory/ShowSimSelDlg"));
-            Assert.NotNull(mainWindow.statusDisplayCtrl.ContextMenu);
+            MenuItem monkey = mainWindow.statusDisplayCtrl.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Monkey TEST");
+            mainWindow.BeginInvoke(new Action(monkey.PerformClick));
+            for (int i = 0; i < 20; i++)
+            {
+                Thread.Sleep(250);
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    if (f.GetType().Name == "GetIntervalAndTime")
+                        f.Invoke(new Action(() => f.GetType().GetMethod("_btnOk_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty })));
+                    else
+                        Assert.True(f is FormBatteryView, f.Text);
+            }
+            Assert.True(monkey.Checked);
             mainWindow.Invoke(new Action(mainWindow.Close));
             Assert.True(program.Join(30000));
             Assert.Null(failure);

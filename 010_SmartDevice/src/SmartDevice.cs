@@ -375,7 +375,11 @@ namespace SmartDevice
                 // form gives x from 0 to 479.
                 int y = (int)(RND.NextDouble() * form.Height);
                 Logger.Write("Monkey", Logger.LogLevel.Debug2, "Monkey hitting (x,y) (" + x + "," + y + ")");
-                InputHelper.MouseClick(x, y);
+                // The click is a Windows CE system call (coredll), so elsewhere it is skipped.
+                if (Environment.OSVersion.Platform == PlatformID.WinCE)
+                    InputHelper.MouseClick(x, y);
+                else
+                    Logger.Write("Monkey", Logger.LogLevel.Debug2, "Monkey click skipped, not on Windows CE");
             }
 
             // timeSinceLastProvoke starts at 0, so the first check measures from system start and
