@@ -1,23 +1,27 @@
-// Stand-in for Node.FtpServer, the FTP server library the panel's FTP tool derives from. A small
-// FTP server of its own: it listens on the given port of 127.0.0.1, answers the commands a plain
-// client sends (passive mode only) and hands login, listing, fetching, storing and deleting to the
-// subclass.
+// Stand-in for Node.FtpServer, the FTP server library the panel's FTP tool derives from. The
+// package FubarDev.FtpServer serves the protocol on the given port of 127.0.0.1; its membership
+// provider and file system here hand login, listing, fetching, storing and deleting to the
+// subclass (one folder: the entries the subclass lists).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Text.RegularExpressions;
+using System.Security.Claims;
 using System.Threading;
+using System.Threading.Tasks;
+using FubarDev.FtpServer;
+using FubarDev.FtpServer.AccountManagement;
+using FubarDev.FtpServer.BackgroundTransfer;
+using FubarDev.FtpServer.FileSystem;
+using FubarDev.FtpServer.FileSystem.Error;
+using FubarDev.FtpServer.FileSystem.Generic;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace Node
 {
     public abstract class FtpServer : IDisposable
     {
-        TcpListener listener;
-        readonly List<TcpClient> clients = new List<TcpClient>();
+        ServiceProvider services;
+        IFtpServerHost host;
 
         protected abstract bool Login(string username, string password);
         protected abstract void List(string pathname, TextWriter output);
@@ -25,167 +29,21 @@ namespace Node
         protected abstract void Store(string pathname, Stream input);
         protected abstract void Delete(string pathname);
 
-        /// <summary>Writes one line of a listing, as "ls -l" shows a file.</summary>
+        /// <summary>Adds one file to a listing (output is the writer List was given).</summary>
         protected void WriteFileInfo(TextWriter output, long size, DateTime date, string name)
         {
-            string time = date.ToString(date > DateTime.Now.AddMonths(-6) ? "MMM dd HH:mm" : "MMM dd  yyyy", CultureInfo.InvariantCulture);
-            output.WriteLine("-rw-r--r-- 1 ftp ftp " + size.ToString().PadLeft(10) + " " + time + " " + name);
+            ((Listing)output).Entries.Add(new FileEntry(name, size, date));
         }
 
         public void Listen(int port)
         {
-            listener = new TcpListener(IPAddress.Loopback, port);
-            listener.Start();
-            new Thread(Accept) { IsBackground = true }.Start(listener);
-        }
-
-        void Accept(object state)
-        {
-            try
-            {
-                while (true)
-                    new Thread(Serve) { IsBackground = true }.Start(((TcpListener)state).AcceptTcpClient());
-            }
-            catch (Exception)
-            {
-                // the listener was stopped
-            }
-        }
-
-        void Serve(object state)
-        {
-            TcpClient client = (TcpClient)state;
-            lock (clients)
-                clients.Add(client);
-            TcpListener passive = null;
-            string user = null, cwd = "/";
-            bool loggedIn = false;
-            try
-            {
-                StreamReader reader = new StreamReader(client.GetStream(), Encoding.UTF8);
-                StreamWriter writer = new StreamWriter(client.GetStream(), new UTF8Encoding(false)) { NewLine = "\r\n", AutoFlush = true };
-                writer.WriteLine("220 Ready");
-                string line;
-                while ((line = reader.ReadLine()) != null)
-                {
-                    int space = line.IndexOf(' ');
-                    string command = (space < 0 ? line : line.Substring(0, space)).ToUpperInvariant();
-                    string argument = space < 0 ? "" : line.Substring(space + 1);
-                    if ((command == "LIST" || command == "NLST") && argument.StartsWith("-"))
-                        argument = "";      // options of "ls"
-                    string path = argument.StartsWith("/") ? argument : cwd.TrimEnd('/') + "/" + argument;
-                    if (path.Length > 1)
-                        path = path.TrimEnd('/');
-                    if (!loggedIn && command != "USER" && command != "PASS" && command != "QUIT")
-                    {
-                        writer.WriteLine("530 Not logged in");
-                        continue;
-                    }
-                    try
-                    {
-                        switch (command)
-                        {
-                            case "USER":
-                                user = argument;
-                                loggedIn = false;
-                                writer.WriteLine("331 Password required");
-                                break;
-                            case "PASS":
-                                loggedIn = user != null && Login(user, argument);
-                                writer.WriteLine(loggedIn ? "230 Logged in" : "530 Login incorrect");
-                                break;
-                            case "SYST":
-                                writer.WriteLine("215 UNIX Type: L8");
-                                break;
-                            case "FEAT":
-                                writer.WriteLine("211-Features:\r\n PASV\r\n EPSV\r\n211 End");
-                                break;
-                            case "PWD":
-                                writer.WriteLine("257 \"" + cwd + "\" is the current directory");
-                                break;
-                            case "CWD":
-                                cwd = path;
-                                writer.WriteLine("250 Directory changed");
-                                break;
-                            case "TYPE":
-                            case "NOOP":
-                                writer.WriteLine("200 OK");
-                                break;
-                            case "PASV":
-                            case "EPSV":
-                                if (passive != null)
-                                    passive.Stop();
-                                IPAddress address = ((IPEndPoint)client.Client.LocalEndPoint).Address;
-                                passive = new TcpListener(address, 0);
-                                passive.Start();
-                                int port = ((IPEndPoint)passive.LocalEndpoint).Port;
-                                if (command == "EPSV")
-                                    writer.WriteLine("229 Entering Extended Passive Mode (|||" + port + "|)");
-                                else
-                                    writer.WriteLine("227 Entering Passive Mode (" + address.ToString().Replace('.', ',') + "," + (port >> 8) + "," + (port & 255) + ")");
-                                break;
-                            case "LIST":
-                            case "NLST":
-                            case "RETR":
-                            case "STOR":
-                                if (passive == null || !passive.Server.Poll(10000000, SelectMode.SelectRead))
-                                {
-                                    writer.WriteLine("425 No data connection");
-                                    break;
-                                }
-                                using (TcpClient data = passive.AcceptTcpClient())
-                                {
-                                    passive.Stop();
-                                    passive = null;
-                                    writer.WriteLine("150 Opening data connection");
-                                    Stream stream = data.GetStream();
-                                    if (command == "RETR")
-                                        Retreive(path, stream);
-                                    else if (command == "STOR")
-                                        Store(path, stream);
-                                    else
-                                    {
-                                        StringWriter listing = new StringWriter { NewLine = "\r\n" };
-                                        List(path, listing);
-                                        string text = listing.ToString();
-                                        if (command == "NLST")
-                                            text = Regex.Replace(text, @"^(\S+ +){8}", "", RegexOptions.Multiline);
-                                        byte[] bytes = Encoding.UTF8.GetBytes(text);
-                                        stream.Write(bytes, 0, bytes.Length);
-                                    }
-                                }
-                                writer.WriteLine("226 Transfer complete");
-                                break;
-                            case "DELE":
-                                Delete(path);
-                                writer.WriteLine("250 Deleted");
-                                break;
-                            case "QUIT":
-                                writer.WriteLine("221 Bye");
-                                return;
-                            default:
-                                writer.WriteLine("502 Command not implemented");
-                                break;
-                        }
-                    }
-                    catch (Exception ex)
-                    {
-                        writer.WriteLine("550 " + ex.Message.Replace("\r", " ").Replace("\n", " "));
-                    }
-                }
-            }
-            catch (Exception)
-            {
-                // the connection was closed
-            }
-            finally
-            {
-                if (passive != null)
-                    passive.Stop();
-                client.Close();
-                lock (clients)
-                    clients.Remove(client);
-            }
+            Files files = new Files(this);
+            ServiceCollection collection = new ServiceCollection();
+            collection.Configure<FtpServerOptions>(options => { options.ServerAddress = "127.0.0.1"; options.Port = port; });
+            collection.AddFtpServer(builder => builder.Services.AddSingleton<IMembershipProvider>(files).AddSingleton<IFileSystemClassFactory>(files));
+            services = collection.BuildServiceProvider();
+            host = services.GetRequiredService<IFtpServerHost>();
+            Task.Run(() => host.StartAsync(CancellationToken.None)).Wait();     // off the caller's synchronization context (a form's)
         }
 
         public void Close()
@@ -200,11 +58,115 @@ namespace Node
 
         protected virtual void Dispose(bool disposing)
         {
-            if (listener != null)
-                listener.Stop();
-            lock (clients)
-                foreach (TcpClient client in clients.ToArray())
-                    client.Close();
+            if (host != null)
+                Task.Run(() => host.StopAsync(CancellationToken.None)).Wait();
+            if (services != null)
+                services.Dispose();
+        }
+
+        class Listing : StringWriter
+        {
+            public readonly List<IUnixFileSystemEntry> Entries = new List<IUnixFileSystemEntry>();
+        }
+
+        class Entry : IUnixFileSystemEntry
+        {
+            public Entry(string name, long size, DateTime date)
+            {
+                Name = name;
+                Size = size;
+                LastWriteTime = new DateTimeOffset(date.Ticks, TimeSpan.Zero);
+            }
+
+            public string Name { get; }
+            public long Size { get; }
+            public DateTimeOffset? LastWriteTime { get; }
+            public DateTimeOffset? CreatedTime => LastWriteTime;
+            public long NumberOfLinks => 1;
+            public string Owner => "ftp";
+            public string Group => "ftp";
+            public virtual IUnixPermissions Permissions => new GenericUnixPermissions(new GenericAccessMode(true, true, false), new GenericAccessMode(true, false, false), new GenericAccessMode(true, false, false));
+        }
+
+        class FileEntry : Entry, IUnixFileEntry
+        {
+            public FileEntry(string name, long size, DateTime date) : base(name, size, date) { }
+        }
+
+        class Folder : Entry, IUnixDirectoryEntry
+        {
+            public Folder() : base("", 0, DateTime.Now) { }
+            public override IUnixPermissions Permissions => new GenericUnixPermissions(new GenericAccessMode(true, true, true), new GenericAccessMode(true, false, true), new GenericAccessMode(true, false, true));
+            public bool IsRoot => true;
+            public bool IsDeletable => false;
+        }
+
+        /// <summary>The one folder. A name is looked up without listing (List tells the subclass
+        /// that a client has listed), so any name is found; a fetch that Retreive writes nothing
+        /// for fails with 550.</summary>
+        class Files : IMembershipProvider, IFileSystemClassFactory, IUnixFileSystem
+        {
+            readonly FtpServer server;
+
+            public Files(FtpServer server)
+            {
+                this.server = server;
+            }
+
+            public Task<MemberValidationResult> ValidateUserAsync(string username, string password)
+            {
+                if (!server.Login(username, password))
+                    return Task.FromResult(new MemberValidationResult(MemberValidationStatus.InvalidLogin));
+                ClaimsIdentity identity = new ClaimsIdentity(new[] { new Claim(ClaimTypes.Name, username) }, "Node");
+                return Task.FromResult(new MemberValidationResult(MemberValidationStatus.AuthenticatedUser, new ClaimsPrincipal(identity)));
+            }
+
+            public Task<IUnixFileSystem> Create(IAccountInformation accountInformation) => Task.FromResult<IUnixFileSystem>(this);
+
+            public bool SupportsAppend => false;
+            public bool SupportsNonEmptyDirectoryDelete => false;
+            public StringComparer FileSystemEntryComparer => StringComparer.Ordinal;
+            public IUnixDirectoryEntry Root { get; } = new Folder();
+
+            public Task<IReadOnlyList<IUnixFileSystemEntry>> GetEntriesAsync(IUnixDirectoryEntry directoryEntry, CancellationToken cancellationToken)
+            {
+                Listing listing = new Listing();
+                server.List("/", listing);
+                return Task.FromResult<IReadOnlyList<IUnixFileSystemEntry>>(listing.Entries);
+            }
+
+            public Task<IUnixFileSystemEntry> GetEntryByNameAsync(IUnixDirectoryEntry directoryEntry, string name, CancellationToken cancellationToken)
+                => Task.FromResult<IUnixFileSystemEntry>(new FileEntry(name, 0, default(DateTime)));
+
+            public Task<Stream> OpenReadAsync(IUnixFileEntry fileEntry, long startPosition, CancellationToken cancellationToken)
+            {
+                MemoryStream output = new MemoryStream();
+                server.Retreive("/" + fileEntry.Name, output);
+                if (output.Length == 0)
+                    throw new FileUnavailableException(fileEntry.Name + ": no such file");
+                output.Position = startPosition;
+                return Task.FromResult<Stream>(output);
+            }
+
+            public Task<IBackgroundTransfer> CreateAsync(IUnixDirectoryEntry targetDirectory, string fileName, Stream data, CancellationToken cancellationToken)
+            {
+                server.Store("/" + fileName, data);
+                return Task.FromResult<IBackgroundTransfer>(null);
+            }
+
+            public Task<IBackgroundTransfer> ReplaceAsync(IUnixFileEntry fileEntry, Stream data, CancellationToken cancellationToken)
+                => CreateAsync(Root, fileEntry.Name, data, cancellationToken);
+
+            public Task UnlinkAsync(IUnixFileSystemEntry entry, CancellationToken cancellationToken)
+            {
+                server.Delete("/" + entry.Name);
+                return Task.CompletedTask;
+            }
+
+            public Task<IBackgroundTransfer> AppendAsync(IUnixFileEntry fileEntry, long? startPosition, Stream data, CancellationToken cancellationToken) => throw new NotSupportedException();
+            public Task<IUnixDirectoryEntry> CreateDirectoryAsync(IUnixDirectoryEntry targetDirectory, string directoryName, CancellationToken cancellationToken) => throw new NotSupportedException();
+            public Task<IUnixFileSystemEntry> MoveAsync(IUnixDirectoryEntry parent, IUnixFileSystemEntry source, IUnixDirectoryEntry target, string fileName, CancellationToken cancellationToken) => throw new NotSupportedException();
+            public Task<IUnixFileSystemEntry> SetMacTimeAsync(IUnixFileSystemEntry entry, DateTimeOffset? modify, DateTimeOffset? access, DateTimeOffset? create, CancellationToken cancellationToken) => throw new NotSupportedException();
         }
     }
 }
