@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Xml;
@@ -19,10 +20,14 @@ namespace Tests
             return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         }
 
-        // As SmartDevice opens them: the database, then the TestManager over it.
+        // As SmartDevice opens them: the database, then the TestManager over it, with the
+        // validation type the program's start hands to SmartDevice.
         static TestManager.TestManager Open(string dir, int maxTests = 5, int size = 4)
         {
-            return new TestManager.TestManager(Storage.DAO.Open("db", dir, maxTests, size));
+            TestManager.TestManager tm = new TestManager.TestManager(Storage.DAO.Open("db", dir, maxTests, size));
+            tm.ValidationType = (ValidationType)Type.GetType("Start_SmartDevice.Program, StartSmartDevice")
+                .GetField("XmlValidation", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            return tm;
         }
 
         static readonly DateTime Start = new DateTime(2020, 1, 2, 3, 4, 5);
@@ -82,33 +87,36 @@ namespace Tests
         }
 
         [Fact]
-        public void AnExportedTestImportsOnceAndADeletedCopyIsRecovered()
+        public void AnExportedTestDeletedForGoodImportsBackOnceAndADeletedCopyIsRecovered()
         {
             string usb = NewDir();
             Directory.CreateDirectory(usb);
             string file = Path.Combine(usb, "t.XML");
             TestManager.TestManager tm = Open(NewDir());
-            tm.ValidationType = ValidationType.Schema;
             tm.Battery.IX["IDField"][1] = "B1";
             tm.TestSetup["T_Method"] = "CONST_I";
+            tm.Results["Discharge_Time"] = TimeSpan.FromMinutes(90);
             tm.StatusChange(new StatusEvent(STATUS.RUNNING, REASON.USER, Start, "d"));
             tm.SaveSampel("U", 1000, 12.25);
+            tm.StatusChange(new StatusEvent(STATUS.STOPPED, REASON.USER, Start.AddMinutes(90), ""));
+            tm.Reset();
             Assert.Equal(EXPORT_RES.SUCCESS, tm.ExportXml(tm.TestList.Single(), file));
+            tm.Delete(tm.TestList.Single());
+            Assert.Equal(DELETE_RES.Ok, tm.EmptyTrash());
 
-            TestManager.TestManager other = Open(NewDir());
-            other.ValidationType = ValidationType.Schema;
-            Assert.Equal(IMPORT_RES.OK, other.ImportXml(file));
-            Test t = other.TestList.Single();
+            Assert.Equal(IMPORT_RES.OK, tm.ImportXml(file));
+            Test t = tm.TestList.Single();
             Testspace ts = (Testspace)t.Testspace;
+            Assert.Equal(TimeSpan.FromMinutes(90), t.Duration);
             Assert.Equal("B1,,,,", t.Name);
             Assert.Equal(Start, t.Start);
             Assert.Equal("CONST_I", ts.TestSetup["T_Method"]);
             Assert.Equal(12.25, ts.Data("U").Single().d);
 
-            Assert.Equal(IMPORT_RES.TEST_EXISTS, other.ImportXml(file));
-            other.Delete(t);
-            Assert.Equal(IMPORT_RES.TEST_RECOVERED, other.ImportXml(file));
-            Assert.Single(other.TestList);
+            Assert.Equal(IMPORT_RES.TEST_EXISTS, tm.ImportXml(file));
+            tm.Delete(t);
+            Assert.Equal(IMPORT_RES.TEST_RECOVERED, tm.ImportXml(file));
+            Assert.Single(tm.TestList);
         }
 
         [Fact]

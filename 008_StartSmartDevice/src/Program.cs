@@ -21,6 +21,9 @@ namespace Start_SmartDevice
     {
         private const string PersistentDir = "\\SDMemory\\Translation";
         private const string RemovableDir = "\\Hard Disk";
+        // Handed to SmartDevice for its TestManager: the exported and imported tests are read
+        // against the schema Test.xsd, which gives each value its type.
+        private const ValidationType XmlValidation = ValidationType.Schema;
 
         static event EventHandler onReadingChanged;
         static Action onTempReadingChanged;
@@ -124,7 +127,7 @@ namespace Start_SmartDevice
                 // The marker file only forces the dialog once; its path is still handed to
                 // SmartDevice below.
                 File.Delete(selectFile);
-                SmartDevice.SmartDevice smartDevice = new SmartDevice.SmartDevice(currentDirectory, persistentDirectory, removableDirectory, false, storagePath, dbName, backupIntervalSec, storageSizeMB, ValidationType.Auto, alwaysShowDlg, bvmCheckBox, selectFile);
+                SmartDevice.SmartDevice smartDevice = new SmartDevice.SmartDevice(currentDirectory, persistentDirectory, removableDirectory, false, storagePath, dbName, backupIntervalSec, storageSizeMB, XmlValidation, alwaysShowDlg, bvmCheckBox, selectFile);
                 smartDevice.Run();
             }
             catch (Exception ex)
