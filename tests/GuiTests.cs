@@ -25,6 +25,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AStatusTextIsLocalizedUnderItsMessageName()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "Svenska.lng"), "[STATMSG_Running]\t=\t{Testar}\r\n");
+            Localization.LngLocalizer lng = new Localization.LngLocalizer(dir, dir);
+            lng.Language = "Svenska";
+            StatusMsg.Localize(lng);
+            Assert.Equal("Testar", StatusMsg.Text(MsgID.Running));
+        }
+
+        [Fact]
         public void NumbersParseWithCommaOrDotAndOtherTextIsRefused()
         {
             double v;

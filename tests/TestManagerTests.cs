@@ -61,6 +61,14 @@ namespace Tests
         }
 
         [Fact]
+        public void AUserPauseIsStoredWithTheCauseUSER()
+        {
+            Storage.Instrument db = Storage.DAO.Open("db", NewDir(), 5, 4);
+            new TestManager.TestManager(db).StatusChange(new StatusEvent(STATUS.PAUSED, REASON.USER, Start, ""));
+            Assert.Equal("USER", db.SelectedTest.StatusHistory.Single().Cause);
+        }
+
+        [Fact]
         public void DeletedTestsReturnUntilTheTrashIsEmptiedAndEmptyingTheOpenTestStartsANewOne()
         {
             TestManager.TestManager tm = Open(NewDir());
@@ -93,7 +101,7 @@ namespace Tests
             tm.TestSetup["T_Method"] = "CONST_I";
             tm.StatusChange(new StatusEvent(STATUS.RUNNING, REASON.USER, Start, "d"));
             tm.SaveSampel("U", 1000, 12.25);
-            Assert.Equal(EXPORT_RES.SUCCESS, tm.ExportXml(tm.TestList.Single(), file));
+            Assert.Equal(EXPORT_RES.OK, tm.ExportXml(tm.TestList.Single(), file));
 
             TestManager.TestManager other = Open(NewDir());
             other.ValidationType = ValidationType.Schema;
@@ -105,9 +113,9 @@ namespace Tests
             Assert.Equal("CONST_I", ts.TestSetup["T_Method"]);
             Assert.Equal(12.25, ts.Data("U").Single().d);
 
-            Assert.Equal(IMPORT_RES.TEST_EXISTS, other.ImportXml(file));
+            Assert.Equal(IMPORT_RES.ALLREADY_EXISTING, other.ImportXml(file));
             other.Delete(t);
-            Assert.Equal(IMPORT_RES.TEST_RECOVERED, other.ImportXml(file));
+            Assert.Equal(IMPORT_RES.UNDELETED, other.ImportXml(file));
             Assert.Single(other.TestList);
         }
 
@@ -125,8 +133,8 @@ namespace Tests
             File.WriteAllText(big, xml.Append("</TimeSeries></Results></Test>").ToString());
 
             TestManager.TestManager tm = Open(NewDir(), 5, 1);
-            Assert.Equal(IMPORT_RES.ERR_FILE_NOT_TESTCASE, tm.ImportXml(bad));
-            Assert.Equal(IMPORT_RES.FAIL, tm.ImportXml(big));
+            Assert.Equal(IMPORT_RES.INVALID, tm.ImportXml(bad));
+            Assert.Equal(IMPORT_RES.FAILED, tm.ImportXml(big));
             Assert.Empty(tm.TestList);
             Assert.Equal(0, tm.SamplesStored);
         }

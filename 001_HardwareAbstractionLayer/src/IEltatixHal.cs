@@ -8,19 +8,14 @@ namespace HardwareAbstractionLayer
         R,
         I,
         P,
-        Off,
-        // The same modes under the names the test logic and the views use.
-        MODE_I = I, MODE_P = P, MODE_R = R, DutyCycle = D, IDLE = Off, Idle = Off, OpenSource = Off, RestartMode = Off
+        Off
     }
 
     public enum EltatixSource
     {
         Internal,
         External,
-        Auto,
-        // The names the test method settings and the views use for the same sources.
-        Master = Internal, Slave = External, Resistance = Auto,
-        internalSource = Internal, ExternalSource = External, ShuntExt = External, BmSupply = Auto
+        Auto
     };
 
     /// <summary>

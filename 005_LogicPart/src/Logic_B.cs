@@ -187,7 +187,7 @@ namespace LogicPart
             // The hardware dropping to idle while a load test is running counts as an unexpected
             // switch-off; voltage logging runs in idle and is left out.
             UnexpectedOFF = ((currentSession.Status == STATUS.RUNNING) &&
-                m_IEltatixHal.Mode == EltatixMode.IDLE &&
+                m_IEltatixHal.Mode == EltatixMode.Off &&
                 !(currentSession.MethodSettings.TestMethod == TestMethod.V_LOGG)
                 );
             
@@ -750,9 +750,9 @@ namespace LogicPart
 
         public void PauseTest(REASON reason, string details, bool stopHeartbeat)
         {
-            if(m_IEltatixHal.Mode != EltatixMode.IDLE)
+            if(m_IEltatixHal.Mode != EltatixMode.Off)
             {
-                m_IEltatixHal.Mode = EltatixMode.IDLE;
+                m_IEltatixHal.Mode = EltatixMode.Off;
             }
             if (stopHeartbeat)
             {
@@ -786,9 +786,9 @@ namespace LogicPart
             CurrentSession.UpdateStatus(STATUS.PAUSED, STATUS.STOPPED);
             // Drains the remaining samples, which after the stop only feed the limit checks.
             FetchSamples();
-            if (m_IEltatixHal.Mode != EltatixMode.IDLE)
+            if (m_IEltatixHal.Mode != EltatixMode.Off)
             {
-                m_IEltatixHal.Mode = EltatixMode.IDLE;
+                m_IEltatixHal.Mode = EltatixMode.Off;
             }
             if (this.ProfileProcess != null)
                 this.ProfileProcess.Running = false;

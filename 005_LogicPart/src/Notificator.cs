@@ -299,7 +299,7 @@ namespace LogicPart
                     case STATUS.PAUSED:
                         // Pauses with any other reason are shown by the limit or hardware notice
                         // that caused them, so the TestStatus notice is left as it is.
-                        if (Logic.CurrentSession.Reason == REASON.NONE)
+                        if (Logic.CurrentSession.Reason == REASON.USER)
                         {
                             msg = MsgID.Paused;
                         }

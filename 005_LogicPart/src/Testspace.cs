@@ -26,7 +26,7 @@ namespace LogicPart {
 	}
 
 	//Används av Workspace
-	public enum STATUS { NOTLOADED, NOTSTARTED, RUNNING, PAUSED, STOPPED, NOT_LOADED = NOTLOADED, NOT_STARTED = NOTSTARTED, waiting = NOTSTARTED }
+	public enum STATUS { NOTLOADED, NOTSTARTED, RUNNING, PAUSED, STOPPED }
 
 	public interface WorkSpaceProvider {
 		Workspace WS { get; }

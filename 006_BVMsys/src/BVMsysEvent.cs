@@ -23,8 +23,7 @@ namespace BVMsys
             SCAN_FAILED,
             READ_OK,
             LOOSE_CLAMP,
-            READ_FAILED,
-            BoxReset = RESET
+            READ_FAILED
         }
 
         public int Chain { get; private set; }

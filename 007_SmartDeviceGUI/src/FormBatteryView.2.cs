@@ -304,7 +304,7 @@ namespace SmartDeviceGUI
                 //Only send if not idle, or if heartbeat should be on in idle
                 if (HeartBeatOnlyWhenDischarging)
                 {
-                    if (m_IEltatixHal.Mode != HardwareAbstractionLayer.EltatixMode.Idle)
+                    if (m_IEltatixHal.Mode != HardwareAbstractionLayer.EltatixMode.Off)
                     {
                         HardwareAbstractionLayer.HeartbeatSender.Instance.SendHeartbeat();
                         HBCount++;
@@ -337,7 +337,7 @@ namespace SmartDeviceGUI
         {
             try
             {
-                if (m_IEltatixHal.Mode == HardwareAbstractionLayer.EltatixMode.Idle)
+                if (m_IEltatixHal.Mode == HardwareAbstractionLayer.EltatixMode.Off)
                 {
                     // When idle, the ring shows the Ready status steadily instead of blinking.
                     m_IEltatixHal.RedRing = m_IEltatixHal.Status.Ready;

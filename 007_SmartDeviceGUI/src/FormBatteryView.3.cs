@@ -207,16 +207,16 @@ namespace SmartDeviceGUI
             // Only the radio button that becomes checked writes the source; the one being
             // unchecked also raises CheckedChanged, and the guard keeps it from overwriting the
             // choice.
-            this.rbUSourceAuto.CheckedChanged += (s, e) => { if(rbUSourceAuto.Checked)vm.SystemSettings.USource = HardwareAbstractionLayer.EltatixSource.BmSupply; };
+            this.rbUSourceAuto.CheckedChanged += (s, e) => { if(rbUSourceAuto.Checked)vm.SystemSettings.USource = HardwareAbstractionLayer.EltatixSource.Auto; };
             // Each source button is refreshed by its own property name, so the view model has to
             // raise all three when USource changes or the buttons can fall out of step.
-            this.mvp["USourceAuto"] += (s, e) => rbUSourceAuto.Checked = vm.SystemSettings.USource == HardwareAbstractionLayer.EltatixSource.BmSupply;
+            this.mvp["USourceAuto"] += (s, e) => rbUSourceAuto.Checked = vm.SystemSettings.USource == HardwareAbstractionLayer.EltatixSource.Auto;
 
-            this.rbUSourceInternal.CheckedChanged += (s, e) => { if (rbUSourceInternal.Checked)vm.SystemSettings.USource = HardwareAbstractionLayer.EltatixSource.internalSource; };
-            this.mvp["USourceInternal"] += (s, e) => rbUSourceInternal.Checked = vm.SystemSettings.USource == HardwareAbstractionLayer.EltatixSource.internalSource;
+            this.rbUSourceInternal.CheckedChanged += (s, e) => { if (rbUSourceInternal.Checked)vm.SystemSettings.USource = HardwareAbstractionLayer.EltatixSource.Internal; };
+            this.mvp["USourceInternal"] += (s, e) => rbUSourceInternal.Checked = vm.SystemSettings.USource == HardwareAbstractionLayer.EltatixSource.Internal;
 
-            this.rbUSourceExternal.CheckedChanged += (s, e) => { if (rbUSourceExternal.Checked)vm.SystemSettings.USource = HardwareAbstractionLayer.EltatixSource.ExternalSource; };
-            this.mvp["USourceExternal"] += (s, e) => rbUSourceExternal.Checked = vm.SystemSettings.USource == HardwareAbstractionLayer.EltatixSource.ExternalSource;
+            this.rbUSourceExternal.CheckedChanged += (s, e) => { if (rbUSourceExternal.Checked)vm.SystemSettings.USource = HardwareAbstractionLayer.EltatixSource.External; };
+            this.mvp["USourceExternal"] += (s, e) => rbUSourceExternal.Checked = vm.SystemSettings.USource == HardwareAbstractionLayer.EltatixSource.External;
 
 
             this.mvp["ShuntPictureOn"] += (s, e) => this.pboxShunt.Visible = vm.ShuntPictureOn;

@@ -253,7 +253,7 @@ namespace SmartDeviceGUI
             // A heartbeat is sent right before pausing so the hardware does not time out during
             // the pause transition.
             HardwareAbstractionLayer.HeartbeatSender.Instance.SendHeartbeat();
-            m_Logic.PauseTest(REASON.MANUAL, "", HeartBeatOnlyWhenDischarging);
+            m_Logic.PauseTest(REASON.USER, "", HeartBeatOnlyWhenDischarging);
             // With heartbeat tied to discharging, the watchdog is turned off while paused.
             if (HeartBeatOnlyWhenDischarging) 
             {   
@@ -459,9 +459,9 @@ namespace SmartDeviceGUI
             if (m_Logic.SystemSettings.TemperatureCompensationEnabled && BatteryViewModel.CorrectionMethod != MethodSettings.CorrectionType.None)
             {
 
-                if (BatteryViewModel.CorrectionMethod == MethodSettings.CorrectionType.SetNewTime ||
-                    BatteryViewModel.CorrectionMethod == MethodSettings.CorrectionType.CorEndVoltage ||
-                    BatteryViewModel.CorrectionMethod == MethodSettings.CorrectionType.UseTempCorETime)
+                if (BatteryViewModel.CorrectionMethod == MethodSettings.CorrectionType.IEEE_Time ||
+                    BatteryViewModel.CorrectionMethod == MethodSettings.CorrectionType.IEC_20 ||
+                    BatteryViewModel.CorrectionMethod == MethodSettings.CorrectionType.Time_Manual)
                 {
                     TimeCorrectiontextBox1.Visible = true;
 

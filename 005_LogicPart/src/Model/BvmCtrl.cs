@@ -563,7 +563,7 @@ namespace LogicPart.Model
         #region BVM event handlers
         void Bvm_EventHandler(object sender, BVMsys.BVMsysEvent e)
         {
-            if (e.Event == BVMsysEvent.EvType.BoxReset)
+            if (e.Event == BVMsysEvent.EvType.RESET)
             {
                 lock(i_chains)
                 {

@@ -22,12 +22,7 @@ namespace LogicPart.Model
             IEC_20,
             IEC_25,
             Rate_Manual,
-            Time_Manual,
-            // The same methods under the names the views use.
-            NONE = None, TIME_AND_TEMPERATURE = IEEE_Time, TIME = Time_Manual,
-            SetNewTime = IEEE_Time, CorEndVoltage = IEC_20, UseTempCorETime = IEC_25,
-            TemperatureAndRateCorrected = IEEE_Rate, UseRateScreenManualSetting = Rate_Manual,
-            RateCorrectionManual = Rate_Manual, TimeCorrectionManual = Time_Manual
+            Time_Manual
         }
 
         private CorrectionType correctionMethod;
@@ -224,16 +219,16 @@ namespace LogicPart.Model
                 {
                     case TestMethod.CONST_I:
                     case TestMethod.PROFILE_I:
-                        return EltatixMode.MODE_I;
+                        return EltatixMode.I;
                     case TestMethod.CONST_P:
                     case TestMethod.PROFILE_P:
-                        return EltatixMode.MODE_P;
+                        return EltatixMode.P;
                     case TestMethod.CONST_R:
-                        return EltatixMode.MODE_R;
+                        return EltatixMode.R;
                     case TestMethod.DUTY_CYCLE:
-                        return EltatixMode.DutyCycle;
+                        return EltatixMode.D;
                     default:
-                        return EltatixMode.OpenSource;
+                        return EltatixMode.Off;
                 }
             }
         }
@@ -631,20 +626,20 @@ namespace LogicPart.Model
         {
             switch (iSource)
             {
-                case EltatixSource.Master:
+                case EltatixSource.Internal:
                     // The thresholds are static and shared by every instance. Switching source
                     // changes the limits used by all clamps afterwards.
                     UPPER_THRESHOLD_I = Licensing.EltatixLicense.MaxCurrent;
                     UPPER_THRESHOLD_P = 15;
                     break;
-                case EltatixSource.Slave:
+                case EltatixSource.External:
                     // On the slave source the current limit takes the numeric value of
                     // UPPER_THRESHOLD_R, 3000, and the power limit rises to 300.
                     UPPER_THRESHOLD_I = UPPER_THRESHOLD_R;
                     UPPER_THRESHOLD_P = 300;
                     break;
                 // A resistance source leaves the previously set limits unchanged.
-                case EltatixSource.Resistance:
+                case EltatixSource.Auto:
                     break;
             }
         }

@@ -970,7 +970,7 @@ namespace SmartDeviceGUI.Tools
             // discharge is not left running. This does not apply in RestartMode, with no HAL, or
             // in the simulator.
             if ((CalibrationSteps[SelectedStep].Step == CalibrationStepEnum.StopCint) && (m_EltatixHal != null) &&
-                (m_EltatixHal.Mode != HardwareAbstractionLayer.EltatixMode.RestartMode) && !IsSimulator())
+                (m_EltatixHal.Mode != HardwareAbstractionLayer.EltatixMode.Off) && !IsSimulator())
             {
                 _btnSet_Click(sender, e);
                 return;

@@ -153,10 +153,10 @@ namespace SmartDeviceGUI.Tools
             else
                 Settings.CorrectionMethod = vm.CorrectionMethod;
 
-            // For the two rate-based methods, a stored factor below the minimum counts as not set.
+            // For the two manual methods, a stored factor below the minimum counts as not set.
             // The field then shows "--" and OK stays disabled until a valid factor is produced.
-            if (Settings.CorrectionMethod == MethodSettings.CorrectionType.TemperatureAndRateCorrected ||
-                Settings.CorrectionMethod == MethodSettings.CorrectionType.UseRateScreenManualSetting)
+            if (Settings.CorrectionMethod == MethodSettings.CorrectionType.Rate_Manual ||
+                Settings.CorrectionMethod == MethodSettings.CorrectionType.Time_Manual)
             {
                 if (vm.CorrectionFactor < Settings.MinValueCorrectionFactor)
                 {

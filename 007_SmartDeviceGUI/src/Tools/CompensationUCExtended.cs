@@ -143,8 +143,8 @@ namespace SmartDeviceGUI.Tools
 			Settings.TimeCorrectionAfterTestEnabled = CompensationSettings.IsTimeCorrectionMethod(vm.CorrectionMethod) && Settings.TimeCorrectionVisible;
 			Settings.CorrectionMethod = vm.CorrectionMethod;
 
-			if (Settings.CorrectionMethod == MethodSettings.CorrectionType.RateCorrectionManual ||
-				Settings.CorrectionMethod == MethodSettings.CorrectionType.TimeCorrectionManual) {
+			if (Settings.CorrectionMethod == MethodSettings.CorrectionType.Rate_Manual ||
+				Settings.CorrectionMethod == MethodSettings.CorrectionType.Time_Manual) {
 				// For manual methods, a factor below the allowed minimum is treated as not yet
 				// entered. The box shows "--" and OK stays disabled until a value is set.
 				if (vm.CorrectionFactor < Settings.MinValueCorrectionFactor) {

@@ -632,8 +632,8 @@ namespace SmartDeviceGUI.Tools
                     bool doBreak = false;
                     switch (res)
                     {
-                        case EltatixStorage.EXPORT_RES.ELTATIX_ERROR:
-                        case EltatixStorage.EXPORT_RES.READ_ERROR:
+                        case EltatixStorage.EXPORT_RES.FAILED:
+                        case EltatixStorage.EXPORT_RES.INVALID:
                             ErrorMsg(
                                 MSG_TEXT_EXPORT_TEST_FAIL_LINE + " " +
                                 MSG_TEXT_EXPORT_FILE_FAIL_LINE_2 + "\n" +
@@ -642,10 +642,10 @@ namespace SmartDeviceGUI.Tools
                             break;
                         // USB errors stop the loop with no message here. The completion handler
                         // reports a missing drive once.
-                        case EltatixStorage.EXPORT_RES.USB_ERROR:
+                        case EltatixStorage.EXPORT_RES.CANCELED:
                             doBreak = true;
                             break;
-                        case EltatixStorage.EXPORT_RES.SUCCESS:
+                        case EltatixStorage.EXPORT_RES.OK:
                         default:
                             //OK - continue
                             break;

@@ -270,7 +270,7 @@ namespace SmartDeviceGUI.Tools
 		/// </summary>
 		private void ImportButtonClick(object sender, EventArgs e)
 		{
-			EltatixStorage.IMPORT_RES IRes = EltatixStorage.IMPORT_RES.FAIL;
+			EltatixStorage.IMPORT_RES IRes = EltatixStorage.IMPORT_RES.FAILED;
 			// Background threads are suspended while importing, and the previous state is restored
 			// in finally on every exit path, including the early returns.
 			var suspendedState = ThreadMon.SetState(false);
@@ -323,18 +323,18 @@ namespace SmartDeviceGUI.Tools
 						string cap = MSG_HDR_INFORMATION;
 						switch (IRes)
 						{
-							case EltatixStorage.IMPORT_RES.ERR_FILE_NOT_TESTCASE:
+							case EltatixStorage.IMPORT_RES.INVALID:
 								cap = MSG_HDR_IMPORT_FAILED;
 								MsgBox.Show(MSG_TEXT_IMPORT_INVALID_XML_FILE, cap, MessageBoxIcon.Error, MsgBox.Buttons.OK);
 								break;
-							case EltatixStorage.IMPORT_RES.FAIL:
+							case EltatixStorage.IMPORT_RES.FAILED:
 								cap = MSG_HDR_IMPORT_FAILED;
 								MsgBox.Show(MSG_TEXT_IMPORT_FAILED, cap, MessageBoxIcon.Error, MsgBox.Buttons.OK);
 								break;
-							case EltatixStorage.IMPORT_RES.TEST_EXISTS:
+							case EltatixStorage.IMPORT_RES.ALLREADY_EXISTING:
 								MsgBox.Show(MSG_TEXT_IMPORT_TEST_EXISTS, cap, MessageBoxIcon.Information, MsgBox.Buttons.OK);
 								break;
-							case EltatixStorage.IMPORT_RES.TEST_RECOVERED:
+							case EltatixStorage.IMPORT_RES.UNDELETED:
 								MsgBox.Show(MSG_TEXT_IMPORT_TEST_RECOVERED, cap, MessageBoxIcon.Information, MsgBox.Buttons.OK);
 								break;
 						}

@@ -852,7 +852,7 @@ namespace SmartDeviceGUI.ViewModel
                 {
                     if (tCmVisible && !this.SystemSettings.TemperatureCompensationEnabled)
                     {
-                        this.CorrectionMethod = MethodSettings.CorrectionType.NONE;
+                        this.CorrectionMethod = MethodSettings.CorrectionType.None;
                     }
                 }
 
@@ -1771,8 +1771,8 @@ namespace SmartDeviceGUI.ViewModel
                     return EMPTY_VALUE_1;
                 }
                 else if (EltatixLogic.Temperature == null &&
-                    this.CorrectionMethod != MethodSettings.CorrectionType.TIME &&
-                    this.CorrectionMethod != MethodSettings.CorrectionType.TIME_AND_TEMPERATURE)
+                    this.CorrectionMethod != MethodSettings.CorrectionType.Time_Manual &&
+                    this.CorrectionMethod != MethodSettings.CorrectionType.IEEE_Time)
                 {
                     return EMPTY_VALUE_1;
                 }
@@ -2326,7 +2326,7 @@ namespace SmartDeviceGUI.ViewModel
         {
             get
             {
-                if (this.CurrentStatus != STATUS.NOT_LOADED)
+                if (this.CurrentStatus != STATUS.NOTLOADED)
                     return false;
                 return true;
             }
@@ -2354,7 +2354,7 @@ namespace SmartDeviceGUI.ViewModel
         {
             get
             {
-                if (this.CurrentStatus != STATUS.NOT_STARTED)
+                if (this.CurrentStatus != STATUS.NOTSTARTED)
                     return false;
                 return true;
             }
@@ -2367,7 +2367,7 @@ namespace SmartDeviceGUI.ViewModel
                 if (this.MethodSettings.TestMethod == TestMethod.PROFILE_I ||
                     this.MethodSettings.TestMethod == TestMethod.PROFILE_P)
                 {
-                    if (this.CurrentStatus != STATUS.NOT_STARTED)
+                    if (this.CurrentStatus != STATUS.NOTSTARTED)
                         return false;
                     return true;
                 }
@@ -2379,7 +2379,7 @@ namespace SmartDeviceGUI.ViewModel
         {
             get
             {
-                if (this.CurrentStatus != STATUS.NOT_STARTED && this.CurrentStatus != STATUS.STOPPED)
+                if (this.CurrentStatus != STATUS.NOTSTARTED && this.CurrentStatus != STATUS.STOPPED)
                     return false;
                 return true;
             }
@@ -2389,7 +2389,7 @@ namespace SmartDeviceGUI.ViewModel
         {
             get
             {
-                if (this.CurrentStatus != STATUS.NOT_STARTED && this.CurrentStatus != STATUS.PAUSED)
+                if (this.CurrentStatus != STATUS.NOTSTARTED && this.CurrentStatus != STATUS.PAUSED)
                     return false;
                 return true;
             }
@@ -2399,7 +2399,7 @@ namespace SmartDeviceGUI.ViewModel
         {
             get
             {
-                if (this.CurrentStatus != STATUS.NOT_STARTED && this.CurrentStatus != STATUS.RUNNING)
+                if (this.CurrentStatus != STATUS.NOTSTARTED && this.CurrentStatus != STATUS.RUNNING)
                     return false;
                 return true;
             }
@@ -2410,7 +2410,7 @@ namespace SmartDeviceGUI.ViewModel
             get
             {
                 // Only STOPPED and PAUSED make this false once a test is loaded.
-                if (this.CurrentStatus != STATUS.NOT_STARTED && this.CurrentStatus != STATUS.RUNNING && !this.NotLoaded)
+                if (this.CurrentStatus != STATUS.NOTSTARTED && this.CurrentStatus != STATUS.RUNNING && !this.NotLoaded)
                     return false;
                 return true;
             }
@@ -2627,7 +2627,7 @@ namespace SmartDeviceGUI.ViewModel
                     // A notification that paused the test gets a translated stop cause prefix.
                     // Messages without arguments use the overload without arguments.
                     string ret =
-                        (note.CausedPause ? StatusMsg.Text(MsgID.STOPCAUSE) + ": " : "") +
+                        (note.CausedPause ? StatusMsg.Text(MsgID.Paused) + ": " : "") +
                         (note.Argc == 0 ? StatusMsg.Text(note.Msg) : StatusMsg.Text(note.Msg, note.Args));
                     return ret;
                 }
@@ -2723,7 +2723,7 @@ namespace SmartDeviceGUI.ViewModel
             {
                 switch (SystemSettings.ISource)
                 {
-                    case EltatixSource.ShuntExt:
+                    case EltatixSource.External:
                         return true;
                     default:
                         return false;

@@ -8,10 +8,7 @@ namespace EltatixStorage
         OK,
         INVALID,
         FAILED,
-        CANCELED,
-        // The same results under the names the export and its callers use.
-        ABORTED = CANCELED, ABORTED_XMLERROR = INVALID, ABORTED_UNKNOWN = FAILED,
-        SUCCESS = OK, ELTATIX_ERROR = FAILED, READ_ERROR = INVALID, USB_ERROR = CANCELED
+        CANCELED
     }
 
     /// <summary>
@@ -23,9 +20,7 @@ namespace EltatixStorage
         INVALID,
         ALLREADY_EXISTING,
         UNDELETED,
-        FAILED,
-        // The same results under the names the callers use.
-        FAIL = FAILED, ERR_FILE_NOT_TESTCASE = INVALID, TEST_EXISTS = ALLREADY_EXISTING, TEST_RECOVERED = UNDELETED
+        FAILED
     }
 
     /// <summary>

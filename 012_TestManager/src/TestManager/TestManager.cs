@@ -140,7 +140,7 @@ namespace TestManager
 			    string s=Store.SelectedTest.Status;
 			    // A missing status counts as waiting. Parsing ignores case, and any other text
 			    // that is not a STATUS name throws.
-			    return	s == null  ? STATUS.waiting : (STATUS) System.Enum.Parse(typeof(STATUS),s,true);
+			    return	s == null  ? STATUS.NOTSTARTED : (STATUS) System.Enum.Parse(typeof(STATUS),s,true);
 		    }
 	    }
 	    
@@ -566,7 +566,7 @@ namespace TestManager
 				            if (XMLExportCanceled)
 				            {
 				                RemoveXML(xmlWr, outputFileName);
-				                return EltatixStorage.EXPORT_RES.ABORTED;
+				                return EltatixStorage.EXPORT_RES.CANCELED;
 				            }
 				                
 					        xmlWr.WriteStartElement("Sample");
@@ -619,7 +619,7 @@ namespace TestManager
 			            // RemoveXML closes the writer a second time and deletes the file, so an
 			            // export that fails validation leaves no output file.
 			            RemoveXML(xmlWr,outputFileName);
-			            return EltatixStorage.EXPORT_RES.ABORTED_XMLERROR;
+			            return EltatixStorage.EXPORT_RES.INVALID;
 			        }
 			        
 			        res=EltatixStorage.EXPORT_RES.OK;
@@ -628,7 +628,7 @@ namespace TestManager
 		        {
 		            Logg(Logger.LogLevel.Error,"XML Validation failed",ex);
 		            RemoveXML(xmlWr,outputFileName);
-		            return EltatixStorage.EXPORT_RES.ABORTED_UNKNOWN;
+		            return EltatixStorage.EXPORT_RES.FAILED;
 		        }
 	        } // using
 	        Logg(Logger.LogLevel.Normal,"ExportXml End " + res.ToString());
