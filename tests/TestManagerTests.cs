@@ -66,6 +66,14 @@ namespace Tests
         }
 
         [Fact]
+        public void AUserPauseIsStoredWithTheCauseUSER()
+        {
+            Storage.Instrument db = Storage.DAO.Open("db", NewDir(), 5, 4);
+            new TestManager.TestManager(db).StatusChange(new StatusEvent(STATUS.PAUSED, REASON.USER, Start, ""));
+            Assert.Equal("USER", db.SelectedTest.StatusHistory.Single().Cause);
+        }
+
+        [Fact]
         public void DeletedTestsReturnUntilTheTrashIsEmptiedAndEmptyingTheOpenTestStartsANewOne()
         {
             TestManager.TestManager tm = Open(NewDir());
@@ -100,7 +108,7 @@ namespace Tests
             tm.SaveSampel("U", 1000, 12.25);
             tm.StatusChange(new StatusEvent(STATUS.STOPPED, REASON.USER, Start.AddMinutes(90), ""));
             tm.Reset();
-            Assert.Equal(EXPORT_RES.SUCCESS, tm.ExportXml(tm.TestList.Single(), file));
+            Assert.Equal(EXPORT_RES.OK, tm.ExportXml(tm.TestList.Single(), file));
             tm.Delete(tm.TestList.Single());
             Assert.Equal(DELETE_RES.Ok, tm.EmptyTrash());
 
@@ -113,9 +121,9 @@ namespace Tests
             Assert.Equal("CONST_I", ts.TestSetup["T_Method"]);
             Assert.Equal(12.25, ts.Data("U").Single().d);
 
-            Assert.Equal(IMPORT_RES.TEST_EXISTS, tm.ImportXml(file));
+            Assert.Equal(IMPORT_RES.ALLREADY_EXISTING, tm.ImportXml(file));
             tm.Delete(t);
-            Assert.Equal(IMPORT_RES.TEST_RECOVERED, tm.ImportXml(file));
+            Assert.Equal(IMPORT_RES.UNDELETED, tm.ImportXml(file));
             Assert.Single(tm.TestList);
         }
 
@@ -133,8 +141,8 @@ namespace Tests
             File.WriteAllText(big, xml.Append("</TimeSeries></Results></Test>").ToString());
 
             TestManager.TestManager tm = Open(NewDir(), 5, 1);
-            Assert.Equal(IMPORT_RES.ERR_FILE_NOT_TESTCASE, tm.ImportXml(bad));
-            Assert.Equal(IMPORT_RES.FAIL, tm.ImportXml(big));
+            Assert.Equal(IMPORT_RES.INVALID, tm.ImportXml(bad));
+            Assert.Equal(IMPORT_RES.FAILED, tm.ImportXml(big));
             Assert.Empty(tm.TestList);
             Assert.Equal(0, tm.SamplesStored);
         }
