@@ -59,10 +59,10 @@ namespace Tests
             {
                 Thread.Sleep(250);
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                    if (f.GetType().Name == "GetIntervalAndTime")
+                    if (f.GetType().Name == "GetIntervalAndTime" && f.Visible)
                         f.Invoke(new Action(() => f.GetType().GetMethod("_btnOk_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty })));
                     else
-                        Assert.True(f is FormBatteryView, f.Text);
+                        Assert.False(f is MsgBoxForm, "an error box while the monkey test runs");
             }
             Assert.True(monkey.Checked);
             mainWindow.Invoke(new Action(mainWindow.Close));

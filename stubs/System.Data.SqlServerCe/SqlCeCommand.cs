@@ -3,6 +3,8 @@
 // Where the code's SQL Server Compact syntax differs from SQLite's, the text is translated:
 //   "insert T ..." and "delete T ..." get the INTO and FROM that SQLite needs;
 //   "insert into T (Col) values (DEFAULT)" becomes "insert into T default values";
+//   "int IDENTITY(1,1) PRIMARY KEY" becomes "INTEGER PRIMARY KEY AUTOINCREMENT", and a
+//   "DEFAULT NEWID()" a default of random hex digits in a GUID's form;
 //   "select top(n) ..." drops top(n) and ends that select (to its closing parenthesis or the end
 //   of the text) with "limit n".
 using System;
@@ -32,6 +34,8 @@ namespace System.Data.SqlServerCe
             sql = Regex.Replace(sql, @"^(\s*insert)\s+(?!into\b)", "$1 into ", ic);
             sql = Regex.Replace(sql, @"^(\s*delete)\s+(?!from\b)", "$1 from ", ic);
             sql = Regex.Replace(sql, @"\(\s*\w+\s*\)\s*values\s*\(\s*default\s*\)", "default values", ic);
+            sql = Regex.Replace(sql, @"\bint\s+identity\s*\(\s*1\s*,\s*1\s*\)\s*primary\s+key\b", "INTEGER PRIMARY KEY AUTOINCREMENT", ic);
+            sql = Regex.Replace(sql, @"\bdefault\s+newid\s*\(\s*\)", "DEFAULT (lower(hex(randomblob(4)) || '-' || hex(randomblob(2)) || '-' || hex(randomblob(2)) || '-' || hex(randomblob(2)) || '-' || hex(randomblob(6))))", ic);
             Regex top = new Regex(@"\btop\s*\(\s*(\d+)\s*\)", ic);
             for (Match m = top.Match(sql); m.Success; m = top.Match(sql))
             {
