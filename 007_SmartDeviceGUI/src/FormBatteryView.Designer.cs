@@ -265,7 +265,7 @@ namespace SmartDeviceGUI
             this.tabControlMain.Location = new System.Drawing.Point(0, 0);
             this.tabControlMain.Name = "tabControlMain";
             this.tabControlMain.SelectedIndex = 0;
-            this.tabControlMain.Size = new System.Drawing.Size(800, 396);
+            this.tabControlMain.Size = new System.Drawing.Size(800, 418);
             this.tabControlMain.TabIndex = 1;
             this.tabControlMain.SelectedIndexChanged += new System.EventHandler(this.tabControlMainSelectedIndexChanged);
             this.tabControlMain.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tabControlMain_KeyDown);
@@ -314,7 +314,7 @@ namespace SmartDeviceGUI
             this.tabTestSettings.Controls.Add(this.labelActualValueUnit);
             this.tabTestSettings.Location = new System.Drawing.Point(4, 30);
             this.tabTestSettings.Name = "tabTestSettings";
-            this.tabTestSettings.Size = new System.Drawing.Size(792, 362);
+            this.tabTestSettings.Size = new System.Drawing.Size(792, 388);
             this.tabTestSettings.Text = "Test";
             // 
             // lblTestMethod
@@ -911,7 +911,7 @@ namespace SmartDeviceGUI
             this.tabGraph.Controls.Add(this.graphDiagram21);
             this.tabGraph.Location = new System.Drawing.Point(4, 30);
             this.tabGraph.Name = "tabGraph";
-            this.tabGraph.Size = new System.Drawing.Size(792, 362);
+            this.tabGraph.Size = new System.Drawing.Size(792, 388);
             this.tabGraph.Text = "Graph";
             // 
             // graphDiagram21
@@ -920,7 +920,7 @@ namespace SmartDeviceGUI
             this.graphDiagram21.Dock = System.Windows.Forms.DockStyle.Fill;
             this.graphDiagram21.Location = new System.Drawing.Point(0, 0);
             this.graphDiagram21.Name = "graphDiagram21";
-            this.graphDiagram21.Size = new System.Drawing.Size(792, 362);
+            this.graphDiagram21.Size = new System.Drawing.Size(792, 388);
             this.graphDiagram21.TabIndex = 37;
             // 
             // tabResult
@@ -929,7 +929,7 @@ namespace SmartDeviceGUI
             this.tabResult.Controls.Add(this.reportUC1);
             this.tabResult.Location = new System.Drawing.Point(4, 30);
             this.tabResult.Name = "tabResult";
-            this.tabResult.Size = new System.Drawing.Size(792, 362);
+            this.tabResult.Size = new System.Drawing.Size(792, 388);
             this.tabResult.Text = "Result";
             // 
             // reportUC1
@@ -938,7 +938,7 @@ namespace SmartDeviceGUI
             this.reportUC1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.reportUC1.Location = new System.Drawing.Point(0, 0);
             this.reportUC1.Name = "reportUC1";
-            this.reportUC1.Size = new System.Drawing.Size(792, 362);
+            this.reportUC1.Size = new System.Drawing.Size(792, 388);
             this.reportUC1.TabIndex = 38;
             // 
             // tabBattery
@@ -947,7 +947,7 @@ namespace SmartDeviceGUI
             this.tabBattery.Controls.Add(this.batteryUC1);
             this.tabBattery.Location = new System.Drawing.Point(4, 30);
             this.tabBattery.Name = "tabBattery";
-            this.tabBattery.Size = new System.Drawing.Size(792, 362);
+            this.tabBattery.Size = new System.Drawing.Size(792, 388);
             this.tabBattery.Text = "Battery";
             // 
             // batteryUC1
@@ -956,7 +956,7 @@ namespace SmartDeviceGUI
             this.batteryUC1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.batteryUC1.Location = new System.Drawing.Point(0, 0);
             this.batteryUC1.Name = "batteryUC1";
-            this.batteryUC1.Size = new System.Drawing.Size(792, 362);
+            this.batteryUC1.Size = new System.Drawing.Size(792, 388);
             this.batteryUC1.TabIndex = 39;
             // 
             // tabCellPage
@@ -965,7 +965,7 @@ namespace SmartDeviceGUI
             this.tabCellPage.Controls.Add(this.bvMdispUC1);
             this.tabCellPage.Location = new System.Drawing.Point(4, 30);
             this.tabCellPage.Name = "tabCellPage";
-            this.tabCellPage.Size = new System.Drawing.Size(792, 362);
+            this.tabCellPage.Size = new System.Drawing.Size(792, 388);
             this.tabCellPage.Text = "Cells";
             // 
             // bvMdispUC1
@@ -974,7 +974,7 @@ namespace SmartDeviceGUI
             this.bvMdispUC1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.bvMdispUC1.Location = new System.Drawing.Point(0, 0);
             this.bvMdispUC1.Name = "bvMdispUC1";
-            this.bvMdispUC1.Size = new System.Drawing.Size(792, 362);
+            this.bvMdispUC1.Size = new System.Drawing.Size(792, 388);
             this.bvMdispUC1.TabIndex = 40;
             // 
             // tabFactory
@@ -983,7 +983,7 @@ namespace SmartDeviceGUI
             this.tabFactory.Controls.Add(this.PanelPrototype2);
             this.tabFactory.Location = new System.Drawing.Point(4, 30);
             this.tabFactory.Name = "tabFactory";
-            this.tabFactory.Size = new System.Drawing.Size(792, 362);
+            this.tabFactory.Size = new System.Drawing.Size(792, 388);
             this.tabFactory.Text = "Factory";
             // 
             // PanelPrototype2
@@ -1009,7 +1009,7 @@ namespace SmartDeviceGUI
             this.PanelPrototype2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.PanelPrototype2.Location = new System.Drawing.Point(0, 0);
             this.PanelPrototype2.Name = "PanelPrototype2";
-            this.PanelPrototype2.Size = new System.Drawing.Size(792, 362);
+            this.PanelPrototype2.Size = new System.Drawing.Size(792, 388);
             // 
             // panel3
             // 
@@ -2166,7 +2166,7 @@ namespace SmartDeviceGUI
             this.TestTimerDisp.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold);
             this.TestTimerDisp.ForeColor = System.Drawing.SystemColors.ControlLightLight;
             this.TestTimerDisp.GradientEnabled = true;
-            this.TestTimerDisp.Location = new System.Drawing.Point(626, 402);
+            this.TestTimerDisp.Location = new System.Drawing.Point(626, 416);
             this.TestTimerDisp.Name = "TestTimerDisp";
             this.TestTimerDisp.Size = new System.Drawing.Size(84, 64);
             this.TestTimerDisp.TabIndex = 2;
@@ -2181,7 +2181,7 @@ namespace SmartDeviceGUI
             this.PauseTimerDisp.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold);
             this.PauseTimerDisp.ForeColor = System.Drawing.SystemColors.ControlLightLight;
             this.PauseTimerDisp.GradientEnabled = true;
-            this.PauseTimerDisp.Location = new System.Drawing.Point(713, 402);
+            this.PauseTimerDisp.Location = new System.Drawing.Point(713, 416);
             this.PauseTimerDisp.Name = "PauseTimerDisp";
             this.PauseTimerDisp.Size = new System.Drawing.Size(84, 64);
             this.PauseTimerDisp.TabIndex = 3;
@@ -2196,7 +2196,7 @@ namespace SmartDeviceGUI
             this.btnCreateNew.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold);
             this.btnCreateNew.ForeColor = System.Drawing.SystemColors.ControlLightLight;
             this.btnCreateNew.ImageName = "Blank_84x64";
-            this.btnCreateNew.Location = new System.Drawing.Point(2, 402);
+            this.btnCreateNew.Location = new System.Drawing.Point(2, 416);
             this.btnCreateNew.Name = "btnCreateNew";
             this.btnCreateNew.Size = new System.Drawing.Size(84, 64);
             this.btnCreateNew.Style = SmartDeviceGUI.Controls.ImageButtonStyle.PushButton;
@@ -2212,7 +2212,7 @@ namespace SmartDeviceGUI
             this.btnStart.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold);
             this.btnStart.ForeColor = System.Drawing.SystemColors.ControlLightLight;
             this.btnStart.ImageName = "Blank_84x64";
-            this.btnStart.Location = new System.Drawing.Point(89, 402);
+            this.btnStart.Location = new System.Drawing.Point(89, 416);
             this.btnStart.Name = "btnStart";
             this.btnStart.Size = new System.Drawing.Size(84, 64);
             this.btnStart.Style = SmartDeviceGUI.Controls.ImageButtonStyle.PushButton;
@@ -2228,7 +2228,7 @@ namespace SmartDeviceGUI
             this.btnPause.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold);
             this.btnPause.ForeColor = System.Drawing.SystemColors.ControlLightLight;
             this.btnPause.ImageName = "Blank_84x64";
-            this.btnPause.Location = new System.Drawing.Point(176, 402);
+            this.btnPause.Location = new System.Drawing.Point(176, 416);
             this.btnPause.Name = "btnPause";
             this.btnPause.Size = new System.Drawing.Size(84, 64);
             this.btnPause.Style = SmartDeviceGUI.Controls.ImageButtonStyle.PushButton;
@@ -2244,7 +2244,7 @@ namespace SmartDeviceGUI
             this.btnStop.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold);
             this.btnStop.ForeColor = System.Drawing.SystemColors.ControlLightLight;
             this.btnStop.ImageName = "Blank_84x64";
-            this.btnStop.Location = new System.Drawing.Point(263, 402);
+            this.btnStop.Location = new System.Drawing.Point(263, 416);
             this.btnStop.Name = "btnStop";
             this.btnStop.Size = new System.Drawing.Size(84, 64);
             this.btnStop.Style = SmartDeviceGUI.Controls.ImageButtonStyle.PushButton;
@@ -2260,7 +2260,7 @@ namespace SmartDeviceGUI
             this.statusDisplayCtrl.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold);
             this.statusDisplayCtrl.ForeColor = System.Drawing.SystemColors.ControlLightLight;
             this.statusDisplayCtrl.GradientEnabled = true;
-            this.statusDisplayCtrl.Location = new System.Drawing.Point(351, 402);
+            this.statusDisplayCtrl.Location = new System.Drawing.Point(351, 416);
             this.statusDisplayCtrl.Name = "statusDisplayCtrl";
             this.statusDisplayCtrl.Size = new System.Drawing.Size(140, 64);
             this.statusDisplayCtrl.TabIndex = 8;
@@ -2274,7 +2274,7 @@ namespace SmartDeviceGUI
             // 
             this.buzzerControl.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(114)))), ((int)(((byte)(207)))));
             this.buzzerControl.ForeColor = System.Drawing.SystemColors.ControlLightLight;
-            this.buzzerControl.Location = new System.Drawing.Point(494, 402);
+            this.buzzerControl.Location = new System.Drawing.Point(494, 416);
             this.buzzerControl.Name = "buzzerControl";
             this.buzzerControl.Size = new System.Drawing.Size(30, 30);
             this.buzzerControl.TabIndex = 9;
@@ -2282,7 +2282,7 @@ namespace SmartDeviceGUI
             // 
             // pboxShunt
             // 
-            this.pboxShunt.Location = new System.Drawing.Point(494, 436);
+            this.pboxShunt.Location = new System.Drawing.Point(494, 450);
             this.pboxShunt.Name = "pboxShunt";
             this.pboxShunt.Size = new System.Drawing.Size(30, 30);
             // 
@@ -2294,7 +2294,7 @@ namespace SmartDeviceGUI
             this.voltageDisplayCtrl.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold);
             this.voltageDisplayCtrl.ForeColor = System.Drawing.Color.Black;
             this.voltageDisplayCtrl.GradientEnabled = true;
-            this.voltageDisplayCtrl.Location = new System.Drawing.Point(527, 402);
+            this.voltageDisplayCtrl.Location = new System.Drawing.Point(527, 416);
             this.voltageDisplayCtrl.Name = "voltageDisplayCtrl";
             this.voltageDisplayCtrl.Size = new System.Drawing.Size(96, 64);
             this.voltageDisplayCtrl.TabIndex = 10;
@@ -2308,7 +2308,7 @@ namespace SmartDeviceGUI
             this.btnTestManager.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold);
             this.btnTestManager.ForeColor = System.Drawing.SystemColors.ControlLightLight;
             this.btnTestManager.ImageName = "Blank_84x64";
-            this.btnTestManager.Location = new System.Drawing.Point(626, 402);
+            this.btnTestManager.Location = new System.Drawing.Point(626, 416);
             this.btnTestManager.Name = "btnTestManager";
             this.btnTestManager.Size = new System.Drawing.Size(84, 64);
             this.btnTestManager.Style = SmartDeviceGUI.Controls.ImageButtonStyle.PushButton;
@@ -2324,7 +2324,7 @@ namespace SmartDeviceGUI
             this.btnSysSettings.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold);
             this.btnSysSettings.ForeColor = System.Drawing.SystemColors.ControlLightLight;
             this.btnSysSettings.ImageName = "Blank_84x64";
-            this.btnSysSettings.Location = new System.Drawing.Point(713, 402);
+            this.btnSysSettings.Location = new System.Drawing.Point(713, 416);
             this.btnSysSettings.Name = "btnSysSettings";
             this.btnSysSettings.Size = new System.Drawing.Size(84, 64);
             this.btnSysSettings.Style = SmartDeviceGUI.Controls.ImageButtonStyle.PushButton;
