@@ -274,7 +274,9 @@ namespace SmartDeviceGUI.Tools
         }
         public void btnOpen_Click(object sender, EventArgs e)
         {
-            Rectangle visibleRect = RectangleToClient(Screen.PrimaryScreen.WorkingArea);
+            // The working area as far as the diagram shows it, in the diagram's coordinates as
+            // Location is.
+            Rectangle visibleRect = Rectangle.Intersect(Parent.RectangleToClient(Screen.PrimaryScreen.WorkingArea), Parent.ClientRectangle);
             Rectangle controlRect = new Rectangle(new Point(Location.X + (this.Width - 24), Location.Y), this.Size);
             // The panel counts as off screen when its left edge, shifted by Width - 24, lies past
             // the right edge of the working area. The layout is then moved to fit the narrow view.
@@ -290,6 +292,8 @@ namespace SmartDeviceGUI.Tools
                 }
 
                 base.Enabled = true;
+                // The Diagram adds the plot before this panel, so it is brought over the plot.
+                BringToFront();
                 this.btnOk.Visible = true;
                 this.aboxZoomAutoScale.Visible = true;
                 this.aboxZoomAutoScale.Enabled = true;
@@ -309,6 +313,8 @@ namespace SmartDeviceGUI.Tools
             if (controlLoaded)
             {
                 base.Enabled = false;
+                // Back behind the plot, which hides what stays of the closed panel.
+                SendToBack();
                 this.aboxZoomAutoScale.Visible = false;
                 this.aboxZoomAutoScale.Enabled = false;
                 this.pnlZoomYLed.Visible = false;
