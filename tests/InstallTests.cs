@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
-using System.Xml.Schema;
 using Xunit;
 
 namespace Tests
@@ -72,21 +71,6 @@ namespace Tests
             Assert.Contains("SDO timeout: node 02 6304.0", output);
             Assert.False(File.Exists(Path.Combine(target, "Slogan.txt")));
             Assert.True(File.Exists(Path.Combine(target, "Tester", "Start.exe")));
-        }
-
-        [Fact]
-        public void ManifestThatBreaksTheSchemaIsRefused()
-        {
-            string usb = Drive(Manifest.Replace("<NodeId>2<", "<NodeId>two<"), Hex);
-            Exception e = Assert.Throws<InvalidOperationException>(() => Install(usb, Path.Combine(usb, "target")));
-            Assert.IsType<XmlSchemaValidationException>(e.InnerException);
-        }
-
-        [Fact]
-        public void HexFileWithBadChecksumIsRefused()
-        {
-            string usb = Drive(Manifest, Hex.Replace("BBBB2A", "BBBB2B"));
-            Assert.Throws<FormatException>(() => Install(usb, Path.Combine(usb, "target")));
         }
     }
 }

@@ -1,11 +1,10 @@
 // Stand-in for the serial (FTDI) port of the battery voltage monitor in the panel's device layer
 // (LowLevel). BvmPort: there is no BVM port on this machine, so Open fails as a missing port does.
-// BvmPortSim: the port of the simulated BVM (BVMsys.ComSim); it keeps what is written to it, and
+// BvmPortSim: the port of the simulated BVM (BVMsys.ComSim); what is written to it goes nowhere, and
 // a read gets as many '0' characters as asked for, so the base class's reads complete: ComSim puts
 // the simulated clamps' answers in place of what they parse.
 using System;
 using System.IO;
-using System.Text;
 
 namespace LowLevel
 {
@@ -43,8 +42,6 @@ namespace LowLevel
 
     public class BvmPortSim : BvmPort
     {
-        public readonly StringBuilder Written = new StringBuilder();
-
         public override void Open()
         {
             IsOpen = true;
@@ -59,7 +56,6 @@ namespace LowLevel
 
         public override void Write(string text)
         {
-            Written.Append(text);
         }
     }
 }

@@ -24,15 +24,11 @@ namespace LowLevel
         /// <summary>Receives a line for each frame sent, when set.</summary>
         public static Action<string> Trace;
 
-        public readonly int Bitrate;
-
         readonly Dictionary<long, int> objects = new Dictionary<long, int>();
-        readonly Dictionary<long, ushort[]> blocks = new Dictionary<long, ushort[]>();
         bool closed;
 
         public CANopen(int bitrate)
         {
-            Bitrate = bitrate;
         }
 
         public static CANopen Create()
@@ -81,20 +77,6 @@ namespace LowLevel
         public void SdoBlockDownload(int nodeId, int index, int subindex, ushort[] data, int offset, int count)
         {
             Write(string.Format("SDO block download {0:X2} {1:X4}.{2}: {3} words", nodeId, index, subindex, count));
-            ushort[] copy = new ushort[count];
-            Array.Copy(data, offset, copy, 0, count);
-            lock (objects)
-                blocks[Key(nodeId, index, subindex)] = copy;
-        }
-
-        /// <summary>The words last block-downloaded to an object, or null.</summary>
-        public ushort[] Block(int nodeId, int index, int subindex)
-        {
-            lock (objects)
-            {
-                ushort[] data;
-                return blocks.TryGetValue(Key(nodeId, index, subindex), out data) ? data : null;
-            }
         }
 
         public void Tx(int cobId, byte[] data)

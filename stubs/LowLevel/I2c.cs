@@ -10,16 +10,9 @@ namespace LowLevel
     {
         static readonly Dictionary<int, byte[]> devices = new Dictionary<int, byte[]>();
 
-        public readonly int Speed;
-
-        I2c(int speed)
-        {
-            Speed = speed;
-        }
-
         public static I2c Create(int speed)
         {
-            return new I2c(speed);
+            return new I2c();
         }
 
         static byte[] Device(int address)

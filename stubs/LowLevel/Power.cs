@@ -11,8 +11,6 @@ namespace LowLevel
         public event CancelEventHandler Button;
         public event EventHandler Loss;
 
-        public bool Started { get; private set; }
-
         public static Power Create()
         {
             return new Power();
@@ -20,17 +18,14 @@ namespace LowLevel
 
         public void Start()
         {
-            Started = true;
         }
 
         public void Off()
         {
-            Started = false;
         }
 
         public void Dispose()
         {
-            Started = false;
         }
     }
 }

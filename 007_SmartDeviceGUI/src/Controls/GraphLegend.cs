@@ -302,7 +302,7 @@ namespace SmartDeviceGUI.Controls
         /// <param name="pe"></param>
         protected override void OnPaint(PaintEventArgs pe)
         {
-            // Everything is drawn into an off-screen 16-bit bitmap and then copied to the screen
+            // Everything is drawn into an off-screen 32-bit bitmap and then copied to the screen
             // in one call, so a half-drawn frame is never shown. Together with the empty
             // OnPaintBackground this avoids flicker.
             using (Image offImage = new Bitmap(this.Width, this.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb))

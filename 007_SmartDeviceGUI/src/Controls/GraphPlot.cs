@@ -378,8 +378,7 @@ namespace SmartDeviceGUI.Controls
 
         protected override void OnPaint(PaintEventArgs pe)
         {
-            // A 16-bit bitmap matches the device display and avoids flicker from drawing straight
-            // to screen.
+            // An off-screen 32-bit bitmap avoids flicker from drawing straight to screen.
             using (Image bufimage = new Bitmap(Width, Height, PixelFormat.Format32bppArgb))
             using (Graphics g = Graphics.FromImage(bufimage))
             using (Brush tmpBrush = new SolidBrush(GraphAreaColor))

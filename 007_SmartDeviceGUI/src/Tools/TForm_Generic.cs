@@ -198,7 +198,7 @@ namespace SmartDeviceGUI.Tools
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "TForm_Generic";
+            this.Name = "TForm_Generic";           
             // The forms are placed by their Location, as on the panel.
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.ResumeLayout(false);
