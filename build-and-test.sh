@@ -8,7 +8,8 @@ export MONO_IOMAP=all
 # ALSA gets a null device (a home of its own): on a machine with no sound card each beep of the
 # simulator would leave a Mono thread spinning.
 home=$(mktemp -d); printf 'pcm.!default { type null }\n' > "$home/.asoundrc"
-HOME="$home" xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow 2>&1 | tee /tmp/xunit-$$.log
+# A program left running by a failed start test would hold the runner: the run ends after 20 minutes.
+HOME="$home" timeout 1200 xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow 2>&1 | tee /tmp/xunit-$$.log
 rc=${PIPESTATUS[0]}
 rm -rf "$home"
 summary=$(grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' /tmp/xunit-$$.log | tail -1)

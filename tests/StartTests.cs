@@ -21,6 +21,8 @@ namespace Tests
         {
             Directory.CreateDirectory("/SDMemory");
             File.WriteAllText("/SDMemory/ShowSimSelDlg", "");
+            // The program's first start: a database left by another build may hold names this one lacks.
+            File.Delete("/SDMemory/Storage/EltatixStorage/db1.sdf");
             File.WriteAllText("/SDMemory/Settings.xml", "<Settings><Params><Param key=\"SIM_DebugMode\" value=\"true\"/></Params></Settings>");
             MethodInfo main = Type.GetType("Start_SmartDevice.Program, StartSmartDevice")
                 .GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
