@@ -32,7 +32,7 @@ namespace Tests
                 try { main.Invoke(null, new object[] { new string[0] }); }
                 catch (Exception e) { failure = e; }
             });
-            program.IsBackground = true; // a failed check leaves no window holding the runner
+            program.IsBackground = true; // this thread keeps no runner alive (threads the program starts may: build-and-test.sh times the run out)
             program.Start();
 
             string seen = null;
