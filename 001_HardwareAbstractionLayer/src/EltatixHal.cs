@@ -139,10 +139,10 @@ namespace HardwareAbstractionLayer
 			// Node 0x74 is tried before 0x52, so when both answer the VAM wins and vamId is set
 			// too; with only 0x52 found, vamId stays 0 and shunt, alarm, Txl and source routing
 			// are skipped.
-			if ((fan = IsRunning(0x74, 0x07)) || (Start(0x04) && IsRunning(0x74, 0x07)))
+			if ((fan = IsRunning(0x74, 0x07) || (Start(0x04) && IsRunning(0x74, 0x07))))
 				fanId = vamId = 0x74; // VAM node id
 			else
-				if ((fan = IsRunning(0x52, 0x05)) || (Start(0x02) && IsRunning(0x52, 0x05)))
+				if ((fan = IsRunning(0x52, 0x05) || (Start(0x02) && IsRunning(0x52, 0x05))))
 					fanId = 0x52; // PFV node id
 
 			//get temperature. allocate array and get length.
@@ -238,6 +238,9 @@ namespace HardwareAbstractionLayer
 				{
 					Logger.Write("HAL", Logger.LogLevel.debug, "Exception in Status", e);
 					//can't do much more here. just return the previous state
+					ds = oldDiscStatus;
+					ps = oldPFVStatus;
+					dx = oldDiscExtra;
 				}
 
 				// Only changes are logged, so polling Status does not flood the log.
