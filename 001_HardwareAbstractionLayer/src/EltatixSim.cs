@@ -365,7 +365,7 @@ namespace HardwareAbstractionLayer
         {
             // Ramps linearly from 0 to U over the first 2000 ms of balancing. For example, at 1000
             // ms it gives U × 0.5.
-            get { return U * (1 - ((2000 - (balancing > 2000 ? 2000 : balancing)) / 2000)); }
+            get { return U * (1 - ((2000 - (balancing > 2000 ? 2000 : balancing)) / 2000.0)); }
         }
 
 
@@ -736,7 +736,8 @@ namespace HardwareAbstractionLayer
         {
             if (disposing)
             {
-                timer.Change(-1, -1);
+                if (timer != null)
+                    timer.Change(-1, -1);
             }
         }
 
