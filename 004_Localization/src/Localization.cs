@@ -27,7 +27,7 @@ namespace Localization {
         
 		protected Dictionary<string, string> defaultsByKey = new Dictionary<string, string>();
 
-        public string Context;
+        public string Context = String.Empty;
         
         protected Localizer(string systemDirectory, string importDirectory, string searchPattern) {
             this.SystemDirectory = systemDirectory;
