@@ -433,8 +433,9 @@ namespace LogicPart
             set
             {
                 WS.TestSetup[NOM_CAPACITY] = value;
-                // Throws if value is null, because value.Value is read without a check.
-                CurrentSession.TestResult.CalculateCorrectedCapacityPercent(value.Value);
+                // The percentage is recalculated only when a nominal capacity is set.
+                if (value.HasValue)
+                    CurrentSession.TestResult.CalculateCorrectedCapacityPercent(value.Value);
             }
         }
         public TimeSpan NominalTime
