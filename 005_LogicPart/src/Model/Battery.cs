@@ -4,7 +4,7 @@ namespace LogicPart.Model
 {
     /// <summary>
     /// Every getter reads through to the workspace's Battery store and caches the result in its
-    /// backing field; setters compare against that cache.
+    /// backing field; setters compare against a fresh read of the store.
     /// </summary>
     public class Battery  : NotifyPropertyChanged
     {
@@ -32,13 +32,13 @@ namespace LogicPart.Model
         {
             get
             {
-                // The cache only updates when the getter runs, so a setter called before any read
-                // compares against null or a stale value and may write the same value again.
+                // The cache only updates when the getter runs; setters read through the getter
+                // before comparing.
                 return this.batteryManufacturer = (string)WS.Battery[BATT_MANUFACT_T] ?? string.Empty;
             }
             set
             {
-                if (value == this.batteryManufacturer)
+                if (value == this.BatteryManufacturer)
                 {
                     return;
                 }
@@ -58,7 +58,7 @@ namespace LogicPart.Model
             set
             {
                 bool? v = value;
-                if (v == this.positiveCellOrder)
+                if (v == this.PositiveCellOrder)
                 {
                     return;
                 }
@@ -82,7 +82,7 @@ namespace LogicPart.Model
             {
                 
                 int? v = value;
-                if (v == this.nrOfCells)
+                if (v == this.NrOfCells)
                 {
                     return;
                 }
@@ -101,7 +101,7 @@ namespace LogicPart.Model
             set
             {
                 double? v = value;
-                if (v == this.cellVoltage)
+                if (v == this.CellVoltage)
                 {
                     return;
                 }
@@ -119,7 +119,7 @@ namespace LogicPart.Model
             }
             set
             {
-                if (value == this.batteryID)
+                if (value == this.BatteryID)
                 {
                     return;
                 }
@@ -137,7 +137,7 @@ namespace LogicPart.Model
             }
             set
             {
-                if (value == this.batteryType)
+                if (value == this.BatteryType)
                 {
                     return;
                 }
