@@ -736,11 +736,11 @@ namespace LogicPart.Model
             short nr2 = (short)(WS.InternalData.IX[BVM_Clamps][(short)2] ?? (short)0);
 
             int ix1 = nr1;
-            // Each excluded index below the running chain A length pushes chain A one clamp
+            // Each excluded index at or below the running chain A length pushes chain A one clamp
             // further, so the physical chain A length covers the removed clamps too.
             for (int i = 0; i < EC.Count; i++)
             {
-                if (EC[i] < ix1) ix1++;
+                if (EC[i] <= ix1) ix1++;
             }
             // Chain B's clamp count is the saved count plus the excluded clamps that did not fall
             // inside chain A. For example, nr1=10, nr2=8 and exclusions {3,15} give ix1=11 and
