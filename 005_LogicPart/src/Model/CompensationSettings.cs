@@ -577,9 +577,9 @@ namespace LogicPart.Model
             }
             set
             {
-                // Zero is stored as 0 °C whatever the unit, so an entry of 0 °F becomes 0 °C, not
-                // -17.8.
-                if (value == 0)
+                // Zero in Celsius is stored directly as 0 °C; in F it is converted like any other
+                // value.
+                if (value == 0 && this.TempUnit != "F")
                 {
                     this.correctionTemperature = 0.0;
                 }
