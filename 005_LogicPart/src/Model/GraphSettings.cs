@@ -38,10 +38,11 @@ namespace LogicPart.Model
                 get { return (_autoScale = (bool)(PField[Name + AScale] ?? true)); }
                 set
                 {
-                    // Skips the write when the value equals the cached one, so an unset entry is
+                    // Skips the write when the value equals the stored one, so an unset entry is
                     // not written while it still reads true.
-                    if (value == _autoScale) return;
+                    if (value == AutoScale) return;
                     PField[Name + AScale] = value;
+                    _autoScale = value;
                 }
             }
             public double ScaleValue
