@@ -332,8 +332,8 @@ namespace LogicPart.Model {
 		}
 		private bool cellSuspiciousLow = false;
 		public bool CellSuspiciousLow {
-			// The getter always returns false, whatever was stored.
-			get { return false;}
+			// The getter returns the stored value.
+			get { return cellSuspiciousLow;}
 			set {
 				if(value == cellSuspiciousLow) return;
 				cellSuspiciousLow = value;
@@ -382,6 +382,7 @@ namespace LogicPart.Model {
 			LowestCell = null;
 			// Forcing Stop.Reached false raises its Reached event through the LimitPair.
 			cellStopReached = CellVoltage.Stop.Reached = false;
+			cellStopPassed = false;
 		}
 		
 		/// <summary>
