@@ -461,9 +461,9 @@ namespace LogicPart.Model
             }
             set
             {
-                // This compares against the cache filled by the last read, so a workspace changed
-                // behind this class is written only if it differs from that cached value.
-                if (value != setValue)
+                // This compares against the value currently stored in the workspace, so a
+                // workspace changed behind this class is written whenever it differs.
+                if (value != SetValue)
                 {
                     setValue = value;
                     WS.TestSetup.IX[SET_VALUE][0] = value;
@@ -988,11 +988,8 @@ namespace LogicPart.Model
             for (x = 0; AutoLoop ? true : x < this.Profile.PStepList.Count; x++)
             {
                 if (x >= this.Profile.PStepList.Count) x = 0;
-                if (t.TotalSeconds > accStepDuration.TotalSeconds)
-                {
-                    accStepDuration += Profile[x].Duration;
-                }
-                else
+                accStepDuration += Profile[x].Duration;
+                if (t.TotalSeconds < accStepDuration.TotalSeconds)
                 {
                     StepIndex = x;
                     break;
