@@ -360,7 +360,7 @@ namespace LogicPart.Model
                     {
                         // Float voltage only rises during pre-test capture, keeping the highest
                         // value seen.
-                        if (U > FloatV)
+                        if (FloatV == null || U > FloatV)
                             FloatV = U;
                         OpenV = U;
                         OpenI = I;
