@@ -60,7 +60,7 @@ namespace LogicPart
         {
             // The copy keeps the confirmation flag, so a cloned notice handed out for display
             // still reports NeedConfirmation correctly.
-            return new Notice(Id, msgDef, Nr, Chain, CausedPause) { hasBeenConfirmed = hasBeenConfirmed };
+            return new Notice(Id, msgDef, Nr, Chain, CausedPause) { hasBeenConfirmed = hasBeenConfirmed, Args = Args };
         }
 
         /// <summary>
