@@ -612,7 +612,9 @@ namespace LogicPart
 
         private void Limits_ListChanged(object sender, ListChangedEventArgs e)
         {
-            LimitStatus ls = ((BindingList<LimitStatus>)sender)[e.NewIndex];
+            BindingList<LimitStatus> limits = (BindingList<LimitStatus>)sender;
+            if (e.NewIndex < 0 || e.NewIndex >= limits.Count) return;
+            LimitStatus ls = limits[e.NewIndex];
             MsgID msg = GetLimitMsg(ls);
             int nr = 0;
             try
