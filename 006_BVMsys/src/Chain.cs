@@ -183,7 +183,7 @@ namespace BVMsys
                                 Measure((short)(scanIx + startScanningAt));
                             }
 
-                            if (ClampsInChain < MAX_CLAMPS_IN_CHAIN)
+                            if (ClampsInChain < maxClamps)
                             {
                                 Search();
 
@@ -359,7 +359,7 @@ namespace BVMsys
 
 
             // Example: with 20 clamps the sweep goes up to 29, capped at 121.
-            int maxCount = Math.Min(MAX_CLAMPS_IN_CHAIN, ClampsInChain + MAX_CLAMPS_ADDED_IN_SWEEP);
+            int maxCount = Math.Min(maxClamps, ClampsInChain + MAX_CLAMPS_ADDED_IN_SWEEP);
             while (ClampsInChain < maxCount)
             {
                 lock (_sync)
@@ -370,7 +370,11 @@ namespace BVMsys
                     // A clamp that already answers to its ID is counted again without renumbering;
                     // continue retries the next ID.
                     if (DisconnectedfButStillAlive(clampId))
+                    {
+                        Clamp prevAlive = item.Count > 0 ? item[item.Count - 1] : null;
+                        Add(ClampFactory(com, clampId, prevAlive));
                         continue;
+                    }
 
                     // No unnumbered clamp answers, so the chain ends here.
                     if (!AutoDiscover())
