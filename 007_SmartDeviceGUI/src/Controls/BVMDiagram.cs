@@ -453,7 +453,7 @@ namespace SmartDeviceGUI.Controls
                 nx = 0;
                 // Ticks start one ScaleWidthPxl right of the Y axis; the last may fall past the
                 // right margin, as the check precedes the step.
-                while (CurrentPosition < Width - this.AxisXMarginLpx)
+                while (CurrentPosition < Width - this.AxisXMarginLpx && this.ScaleWidthPxl != 0)
                 {
                     CurrentPosition = CurrentPosition + this.ScaleWidthPxl;
                     g.DrawLine(PenAxis, CurrentPosition, this.Height - this.AxisYMarginLpx, CurrentPosition, this.Height - this.AxisYMarginLpx + 5);
