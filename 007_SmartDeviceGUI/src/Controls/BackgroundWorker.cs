@@ -133,25 +133,27 @@ namespace SmartDeviceGUI.Controls
 
 		private void Run(object stateInfo)
 		{
+			DoWorkEventArgs e = new DoWorkEventArgs(stateInfo);
+			Exception error = null;
 			try
 			{
-				DoWorkEventArgs e = new DoWorkEventArgs(stateInfo);
 				OnDoWork(e);
-				// The flags are cleared before the completion event, so a RunWorkerCompleted
-				// handler may call RunWorkerAsync again.
-				CancellationPending = false;
-				IsBusy = false;
-				if (e.Cancel)
-					_control.Invoke(new OnRunWorkerCompletedDelegate(OnRunWorkerCompleted), new object[] { new RunWorkerCompletedEventArgs(null, null, true) });
-				else
-					_control.Invoke(new OnRunWorkerCompletedDelegate(OnRunWorkerCompleted), new object[] { new RunWorkerCompletedEventArgs(e.Result, null, false) });
 			}
 			catch (Exception ex)
 			{
-				// If DoWork throws, IsBusy stays true and later RunWorkerAsync calls throw. The
-				// exception travels to the UI thread as Error.
-				_control.Invoke(new OnRunWorkerCompletedDelegate(OnRunWorkerCompleted), new object[] { new RunWorkerCompletedEventArgs(null, ex, false) });
+				// If DoWork throws, the exception travels to the UI thread as Error.
+				error = ex;
 			}
+			// The flags are cleared before the completion event, so a RunWorkerCompleted
+			// handler may call RunWorkerAsync again.
+			CancellationPending = false;
+			IsBusy = false;
+			if (error != null)
+				_control.Invoke(new OnRunWorkerCompletedDelegate(OnRunWorkerCompleted), new object[] { new RunWorkerCompletedEventArgs(null, error, false) });
+			else if (e.Cancel)
+				_control.Invoke(new OnRunWorkerCompletedDelegate(OnRunWorkerCompleted), new object[] { new RunWorkerCompletedEventArgs(null, null, true) });
+			else
+				_control.Invoke(new OnRunWorkerCompletedDelegate(OnRunWorkerCompleted), new object[] { new RunWorkerCompletedEventArgs(e.Result, null, false) });
 		}
 
 		private delegate void OnProgressChangedDelegate(ProgressChangedEventArgs e);
