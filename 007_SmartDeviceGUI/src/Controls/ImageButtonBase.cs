@@ -114,9 +114,8 @@ namespace SmartDeviceGUI.Controls
 		public event EventHandler CheckedChanged;
 		protected virtual void OnCheckedChanged(EventArgs e)
 		{
-			// Checking any button clears every radio-style sibling under the same parent,
-			// including when this one is a check box.
-			if (Checked && Parent != null)
+			// Checking a radio-style button clears every radio-style sibling under the same parent.
+			if (Checked && Style == ImageButtonStyle.RadioButton && Parent != null)
 			{
 				foreach (Control c in Parent.Controls)
 					if (c != this && c is ImageButtonBase)
