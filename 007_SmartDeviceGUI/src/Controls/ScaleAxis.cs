@@ -242,8 +242,9 @@ namespace SmartDeviceGUI.Controls
 
                                     for (int i = 1; i <= this.Divisions; i++)
                                     {
-                                        // This matches GetDivPixel's horizontal rounding (+0.5).
-                                        int x = x1 + (int)((this.pixPerDiv * i) + 0.5);
+                                        // This matches GetDivPixel's horizontal rounding (+0.5),
+                                        // held to the last column so the final tick stays visible.
+                                        int x = System.Math.Min(x2, x1 + (int)((this.pixPerDiv * i) + 0.5));
                                         g.DrawLine(p, x, y1, x, y1 + 4);
                                         if (this.divText.Count >= i && this.divText[i - 1] != null)
                                         {
