@@ -918,9 +918,9 @@ namespace SmartDeviceGUI.Controls
                     }
                     else
                     {
-                        // Because delta is negative here, subtracting it increases tempValue. With
-                        // StepValue zero, a backward spin of 2 adds 2 + 1 = 3 seconds.
-                        tempValue -= delta;
+                        // Because delta is negative here, adding it decreases tempValue. With
+                        // StepValue zero, a backward spin of 2 subtracts 2 + 1 = 3 seconds.
+                        tempValue += delta;
                     }
 
                     delta++;
