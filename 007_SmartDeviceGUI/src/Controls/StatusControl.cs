@@ -48,6 +48,12 @@ namespace SmartDeviceGUI.Controls {
 		/// </summary>
 		Bitmap LinearGradient;
 
+		/// <summary>
+		/// Size and BackColor that LinearGradient was last built for in OnPaint.
+		/// </summary>
+		Size linearGradientSize;
+		Color linearGradientBackColor;
+
 		LinearGradientDirection linearGradientDirection = LinearGradientDirection.Vertical;
 
 		/// <summary>
@@ -229,8 +235,10 @@ namespace SmartDeviceGUI.Controls {
 		protected override void OnPaint(PaintEventArgs e) {
 			#region verify / create LinearGradient
 
-			if( GradientEnabled && LinearGradient == null ) {
+			if( GradientEnabled && ( LinearGradient == null || linearGradientSize != this.Size || linearGradientBackColor != BackColor ) ) {
 				LinearGradient = SetLinearGradient();
+				linearGradientSize = this.Size;
+				linearGradientBackColor = BackColor;
 			} 
 			#endregion
 
