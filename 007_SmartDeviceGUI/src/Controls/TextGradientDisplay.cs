@@ -140,6 +140,9 @@ namespace SmartDeviceGUI.Controls {
 			set {
 				if( value == backColorGrad ) return;
 				backColorGrad = value;
+				if( LinearGradient != null ) {
+					LinearGradient = this.SetLinearGradient();
+				}
 				this.Invalidate();
 			}
 		}
