@@ -451,6 +451,7 @@ namespace SmartDeviceGUI.Controls
 
 						// clear text
 						this.Text = string.Empty; // delete selected text following Delete spec
+						this.markerPos = 0;
 					}			
 					break;
 
@@ -502,6 +503,7 @@ namespace SmartDeviceGUI.Controls
 
 						// clear text
 						this.Text = string.Empty; // delete selected text following Delete spec
+						this.markerPos = 0;
 					}
 					else if (this.Text.Length > 0)
 					{
