@@ -219,10 +219,14 @@ namespace SmartDeviceGUI
             CheckStorage();
             if (checkNrOfTestsInStorage)
             {
-                // When the storage limit is exceeded no test is created; note this return happens
-                // before the freeze detector state is restored.
+                // When the storage limit is exceeded no test is created; the freeze detector
+                // state is restored before this return.
                 bool storageExceeded = CheckTestExceedingInStorage();
-                if (storageExceeded) return;
+                if (storageExceeded)
+                {
+                    this.FreezeDetector.SetState(ftState);
+                    return;
+                }
             }
             GuiBlocker.ShowBlocker(() =>
             {
@@ -292,9 +296,9 @@ namespace SmartDeviceGUI
             }
             // Save-and-recovery creates a new test after the stop, forces it to CELLTEST and
             // starts it at once, without re-initialising the view model.
-            if (shouldCreateNewTest)
+            if (shouldCreateNewTest && !CheckTestExceedingInStorage())
             {
-                NewTest(false, true);
+                NewTest(false, false);
                 m_Logic.CurrentSession.MethodSettings.TestMethod = TestMethod.V_LOGG;
 
                 RunTest();
