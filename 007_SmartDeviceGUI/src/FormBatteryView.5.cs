@@ -322,7 +322,7 @@ namespace SmartDeviceGUI
 
                         logFiles = Directory.GetFiles(@"\SDMemory\Storage\", "*.txt");
                         foreach (string logFile in logFiles)
-                            File.Copy(logFile, @"\Hard Disk\" + dateStr + "\\" + Path.GetFileName(logFile));
+                            File.Copy(logFile, @"\Hard Disk\" + dateStr + "\\" + Path.GetFileName(logFile), true);
 
                         if (File.Exists(@"\SDMemory\Slogan.txt"))
                             File.Copy(@"\SDMemory\Slogan.txt", @"\Hard Disk\" + dateStr + "\\Slogan.txt");
