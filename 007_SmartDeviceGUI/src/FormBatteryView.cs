@@ -35,7 +35,7 @@ namespace SmartDeviceGUI
             // platform.
             if (Environment.OSVersion.Platform == PlatformID.Win32NT)
                 return 1.0f;
-            Graphics g = Graphics.FromHdc(this.Handle);
+            Graphics g = this.CreateGraphics();
 
             IntPtr desktop = g.GetHdc();
             // The two GetDeviceCaps results are used only as a ratio, so both must describe the
