@@ -1581,7 +1581,7 @@ namespace SmartDeviceGUI
                             files = Directory.GetFiles("\\SDMemory\\Storage\\", "*.txt");
                             foreach (string file in files)
                             {
-                                File.Copy(file, "\\Hard Disk\\" + dateStr + "\\" + Path.GetFileName(file));
+                                File.Copy(file, "\\Hard Disk\\" + dateStr + "\\" + Path.GetFileName(file), true);
                             }
 
                             if (File.Exists("\\SDMemory\\Slogan.txt"))
