@@ -104,6 +104,11 @@ namespace SmartDeviceGUI.Tools
             {
                 components.Dispose();
             }
+            if (disposing && (DispTimer != null))
+            {
+                DispTimer.Enabled = false;
+                DispTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 
