@@ -1073,6 +1073,7 @@ namespace SmartDeviceGUI.Tools
                                                                 Evlevex.Logger.LogLevel.Error,
                                                                 "Error in Calibration, retries = " + retries,
                                                                 ex);
+                                        continue;
                                     }
                                     success = true;
                                 }
@@ -1112,6 +1113,7 @@ namespace SmartDeviceGUI.Tools
                                     catch (Exception ex)
                                     {
                                         Evlevex.Logger.Write("Calibration Stop", Evlevex.Logger.LogLevel.Error, "Error in Calibration, retries = " + retries, ex);
+                                        continue;
                                     }
                                     success = true;
                                 }
