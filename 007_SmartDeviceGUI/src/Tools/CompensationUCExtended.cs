@@ -285,8 +285,8 @@ namespace SmartDeviceGUI.Tools
             p["TimeCorrectionVisible"] += new PropertyChangedEventHandler(delegate(object s, PropertyChangedEventArgs e) { btnOk.Visible = CompViewModel.RateCorrectionVisible || CompViewModel.TimeCorrectionVisible; });
             // When neither correction section is visible, OK is hidden and Cancel moves into OK's
             // position, so the remaining button sits at the right edge.
-            p["RateCorrectionVisible"] += new PropertyChangedEventHandler(delegate(object s, PropertyChangedEventArgs e) { if ((CompViewModel.RateCorrectionVisible == false) && (CompViewModel.TimeCorrectionVisible == false)) btnStop.Location = new Point(btnOk_Pos.X, btnOk_Pos.Y); this.Refresh(); });
-            p["TimeCorrectionVisible"] += new PropertyChangedEventHandler(delegate(object s, PropertyChangedEventArgs e) { if ((CompViewModel.RateCorrectionVisible == false) && (CompViewModel.TimeCorrectionVisible == false)) btnStop.Location = new Point(btnOk_Pos.X, btnOk_Pos.Y); this.Refresh(); });
+            p["RateCorrectionVisible"] += new PropertyChangedEventHandler(delegate(object s, PropertyChangedEventArgs e) { if ((CompViewModel.RateCorrectionVisible == false) && (CompViewModel.TimeCorrectionVisible == false)) btnStop.Location = new Point(btnOk_Pos.X, btnOk_Pos.Y); else btnStop.Location = btn_Stop_Pos; this.Refresh(); });
+            p["TimeCorrectionVisible"] += new PropertyChangedEventHandler(delegate(object s, PropertyChangedEventArgs e) { if ((CompViewModel.RateCorrectionVisible == false) && (CompViewModel.TimeCorrectionVisible == false)) btnStop.Location = new Point(btnOk_Pos.X, btnOk_Pos.Y); else btnStop.Location = btn_Stop_Pos; this.Refresh(); });
 
             // Subscribing first and then pushing one event with a null property name brings every
             // bound control in line with the current settings. A null name conventionally means
@@ -314,8 +314,8 @@ namespace SmartDeviceGUI.Tools
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-			// Nothing is written to the test unless both the rated time and the temperature are
-			// filled in.
+			// Nothing is written to the test unless the rated time and the temperature, and for a
+			// manual method the factor, are filled in.
 			if (!verifyFields()) {
 				return;
 			}
@@ -343,12 +343,14 @@ namespace SmartDeviceGUI.Tools
         }
 
 		/// <summary>
-		/// OK is disabled when the rated time is zero or the temperature shows "--", and enabled
-		/// again otherwise. The result also gates btnOk_Click.
+		/// OK is disabled when the rated time is zero, the temperature shows "--", or a manual
+		/// method's factor shows "--", and enabled again otherwise. The result also gates btnOk_Click.
 		/// </summary>
 		private bool verifyFields() {
 			Boolean verify = true;
-            if (nboxNominalTime.TimeSpanValue == TimeSpan.Zero || tboxCorrectionTemperature.Text == "--"){
+            if (nboxNominalTime.TimeSpanValue == TimeSpan.Zero || tboxCorrectionTemperature.Text == "--" ||
+				((Settings.CorrectionMethod == MethodSettings.CorrectionType.Rate_Manual ||
+				  Settings.CorrectionMethod == MethodSettings.CorrectionType.Time_Manual) && tboxCompensationFactor.Text == "--")){
 				btnOk.Enabled = false;
 				verify = false;
 			}
