@@ -198,6 +198,11 @@ namespace SmartDeviceGUI.Tools
             this.aboxQCurvesVisible.Activated = this.panelQ.Enabled ? GraphSettings["Q"].CurvesVisible : false;
             this.aboxPCurvesVisible.Activated = this.panelP.Enabled ? GraphSettings["P"].CurvesVisible : false;
             this.aboxRCurvesVisible.Activated = this.panelR.Enabled ? GraphSettings["R"].CurvesVisible : false;
+
+            if (!this.aboxICurvesVisible.Activated) this.chkboxIScaleValOn.Checked = false;
+            if (!this.aboxQCurvesVisible.Activated) this.chkboxQScaleValOn.Checked = false;
+            if (!this.aboxPCurvesVisible.Activated) this.chkboxPScaleValOn.Checked = false;
+            if (!this.aboxRCurvesVisible.Activated) this.chkboxRScaleValOn.Checked = false;
         }
         
         /// <summary>
