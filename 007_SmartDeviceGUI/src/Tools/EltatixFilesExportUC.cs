@@ -42,6 +42,7 @@ namespace SmartDeviceGUI.Tools
         private void btnOk_Click(object sender, EventArgs e)
         {
 
+            tFileInfoList = new List<EltatixFileInfo>();
             // The order of these checks fixes the list order: Eltatix900Xml comes before
             // EltatixWinMain when both are selected.
             if (aboxItemT900XML.aboxActivator.Activated)
