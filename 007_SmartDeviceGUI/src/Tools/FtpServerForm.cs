@@ -171,7 +171,7 @@ namespace SmartDeviceGUI.Tools
                     i2cDataString = i2cDataString.Trim(new char[] { '\0', '?' }); // Remove unused zeros
 
                     // Extract serial number
-                    Match m = Regex.Match(i2cDataString, @"SN=(?<serNum>\w*)[;$]");
+                    Match m = Regex.Match(i2cDataString, @"SN=(?<serNum>\w*)(;|$)");
                     if (m.Success)
                     {
                         serialNumber = m.Result("${serNum}");
