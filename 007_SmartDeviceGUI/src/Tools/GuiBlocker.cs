@@ -13,8 +13,8 @@ namespace SmartDeviceGUI.Tools
     public class GuiBlocker : UserControl
     {
         /// <summary>
-        /// One shared dialog; a second ShowBlocker while one is shown reuses it and blocks again
-        /// inside it.
+        /// One shared dialog; a second ShowBlocker while one is shown reuses it and returns
+        /// without showing it again.
         /// </summary>
         private static TForm_Generic<GuiBlocker> m_Instance = null;
 
@@ -89,6 +89,9 @@ namespace SmartDeviceGUI.Tools
             // clears it.
             if (m_Instance.Child != null && message != null)
                 m_Instance.Child.lblMessage.Text = message;
+
+            if (m_Instance.Visible)
+                return;
 
             // Blocks until the dialog is closed; the instance is disposed and cleared only then.
             m_Instance.ShowDialog();
