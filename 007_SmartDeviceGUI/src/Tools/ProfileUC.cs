@@ -655,8 +655,8 @@ namespace SmartDeviceGUI.Tools
 
         /// <summary>
         /// Removes checked steps from the end, one per Profile.Steps decrement, and stops at the
-        /// first unchecked row. Because checking cascades, the checked rows are a tail. If the new
-        /// count is a multiple of 7, the current page is empty and the view moves up. For example,
+        /// first unchecked row. Because checking cascades, the checked rows are a tail. If the
+        /// current page is left empty, the view moves up until it shows steps again. For example,
         /// 15 steps minus 1 leaves 14, and page 3 has nothing on it.
         /// </summary>
         private void BtnMinusClick(object sender, EventArgs e)
@@ -672,7 +672,9 @@ namespace SmartDeviceGUI.Tools
                     }
                     else
                     {
-                        if (this.amountOfSteps % this.stepsPerPage == 0)
+                        while (this.currentPage > 1 &&
+                               (this.currentPage - 1) * this.stepsPerPage >= this.amountOfSteps &&
+                               this.pnlProfileSteps.Controls[0].Location.Y < 0)
                         {
                             this.MoveUpOnePage();
                         }
