@@ -37,6 +37,8 @@ namespace SmartDeviceGUI.Tools
            Trace("DataBind");
 
             BindingProperty = testSess;
+            if (mvp == null)
+                mvp = new HashedPropertyChanged();
             if (BindingProperty != null)
             {
                 mvp["LoadingDataText"] = mvp["LoadingDataText"] +
