@@ -68,19 +68,19 @@ namespace SmartDeviceGUI.Tools
 
         private void btnNextPage_Click(object sender, EventArgs e)
         {
-            // Steps 480 pixels down but stops when the image bottom reaches 480. With a 1440-pixel
-            // image, Top goes 0, -480, -960 and stays at -960.
-            this.picBoxQG.Top = Math.Max(this.picBoxQG.Top - 480, 480 - this.picBoxQG.Image.Height);
+            // Steps one panel height (416 pixels) down but stops when the image bottom reaches the
+            // panel bottom. With a 1440-pixel image, Top goes 0, -416, -832, -1024 and stays there.
+            this.picBoxQG.Top = Math.Max(this.picBoxQG.Top - this.panel1.Height, this.panel1.Height - this.picBoxQG.Image.Height);
         }
 
         private void btnPreviousPage_Click(object sender, EventArgs e)
         {
-            this.picBoxQG.Top = Math.Min(this.picBoxQG.Top + 480, 0);
+            this.picBoxQG.Top = Math.Min(this.picBoxQG.Top + this.panel1.Height, 0);
         }
 
         private void bntLastPage_Click(object sender, EventArgs e)
         {
-            this.picBoxQG.Top = 480 - this.picBoxQG.Image.Height;
+            this.picBoxQG.Top = this.panel1.Height - this.picBoxQG.Image.Height;
         }
 
         private void bntFirstPage_Click(object sender, EventArgs e)
