@@ -225,6 +225,7 @@ namespace SmartDeviceGUI.Tools {
                 cmbTempUnit.Enabled = false;
             }
             else {
+                nboxNominalValue.Enabled = true;
                 nboxNominalTime.Enabled = true;
                 nboxNominalCapacity.Enabled = true;
                 // Temperature follows VM.TemperatureEnabled rather than being forced on.
