@@ -128,6 +128,7 @@ namespace SmartDeviceGUI.Tools
       }
 
       ListViewRight.Items.Clear();
+      CheckedListItemIndices.Clear();
       if (fileList != null)
       {
         for (int count = 0; count < fileList.Count; count++)
