@@ -157,6 +157,7 @@ namespace SmartDeviceGUI.Tools
                 actionTimer.Tick += actionTimer_Tick;
                 actionTimer.Enabled = true;
             }
+            base.OnLoad(e);
         }
 
         void actionTimer_Tick(object sender, EventArgs e)
