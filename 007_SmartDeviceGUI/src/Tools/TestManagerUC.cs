@@ -1172,7 +1172,9 @@ namespace SmartDeviceGUI.Tools
                 // is disabled until the next delete.
                 this.TestManager.Undelete();
                 btnUndelete.Enabled = false;
+                CheckedListItemIndices.Clear();
                 LoadTestsIntoListView();
+                ListViewTestsItemCheck(this, new ItemCheckEventArgs(-1, CheckState.Unchecked, CheckState.Unchecked));
             }
 
         }
