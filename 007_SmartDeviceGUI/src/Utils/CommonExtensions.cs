@@ -62,11 +62,11 @@ namespace SmartDeviceGUI.Utils
 
             try
             {
-                // A comma is turned into a dot before parsing, so "1,5" and "1.5" both parse only
-                // when the culture uses a dot separator. Thousands separators are lost by this
+                // A comma is turned into the culture's decimal separator before parsing, so "1,5"
+                // is read as a decimal number in any culture. Thousands separators are lost by this
                 // replacement.
                 if (val.Contains(","))
-                { val = val.Replace(",", "."); }
+                { val = val.Replace(",", cultInfo.NumberFormat.NumberDecimalSeparator); }
 
                 valOutput = Double.Parse(val, cultInfo);
                 return true;
