@@ -89,6 +89,8 @@ namespace SmartDeviceGUI.Utils
 
         private Rectangle safeArea(bool set, Rectangle newArea)
         {
+            bool changed = false;
+            Rectangle result;
             lock (syncRoot)
             {
                 // PropertyChanged fires only on a real change; setting the same value does not
@@ -96,35 +98,48 @@ namespace SmartDeviceGUI.Utils
                 if (set && r != newArea)
                 {
                     r = newArea;
-                    // The event is raised while holding the lock, so handlers run inside it.
-                    this.OnPropertyChanged("Area");
+                    // The event is raised after the lock is released, so handlers run outside it.
+                    changed = true;
                 }
-                return r;
+                result = r;
             }
+            if (changed)
+                this.OnPropertyChanged("Area");
+            return result;
         }
         private TimeSpan safeOffset(bool set, TimeSpan newOffset)
         {
+            bool changed = false;
+            TimeSpan result;
             lock (syncRoot)
             {
                 if (set && t_Offset != newOffset)
                 {
                     t_Offset = newOffset;
-                    this.OnPropertyChanged("TimeOffset");
+                    changed = true;
                 }
-                return t_Offset;
+                result = t_Offset;
             }
+            if (changed)
+                this.OnPropertyChanged("TimeOffset");
+            return result;
         }
         private TimeSpan safeDuration(bool set, TimeSpan newDuration)
         {
+            bool changed = false;
+            TimeSpan result;
             lock (syncRoot)
             {
                 if (set && t_Duration != newDuration)
                 {
                     t_Duration = newDuration;
-                    this.OnPropertyChanged("Duration");
+                    changed = true;
                 }
-                return t_Duration;
+                result = t_Duration;
             }
+            if (changed)
+                this.OnPropertyChanged("Duration");
+            return result;
         }
     }
 
@@ -365,9 +380,13 @@ namespace SmartDeviceGUI.Utils
         public void ScaleSettings(Double maxval, GSettings gset)
         {
             this.maxValue = maxval;
-            // Unlike GraphSettings, this neither subscribes to the new settings' PropertyChanged
-            // nor unsubscribes the old.
+            // This unsubscribes the old settings' PropertyChanged and subscribes to the new
+            // settings' PropertyChanged.
+            if (gs != null)
+                gs.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(gs_PropertyChanged);
             gs = gset;
+            if (gs != null)
+                gs.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(gs_PropertyChanged);
             CreateGraph();
         }
 
@@ -460,11 +479,12 @@ namespace SmartDeviceGUI.Utils
             bool triggerMaxVal = false;
 
             // remove all the paths to update
-            if (this.tailIx > 0 && this.tailIx < this.vline.Count) // can't remove -1 to nnn
+            if (this.tailIx >= 0 && this.tailIx < this.vline.Count) // can't remove -1 to nnn
                 this.vline.RemoveRange(this.tailIx, this.vline.Count - this.tailIx);
 
             LogicPart.Model.Sample first = null;
             LogicPart.Model.Sample last = null;
+            int tail = -1;
 
             // fetch each sampel
             for (int i = this.FetchedSampels; i < this.sampels.Count; i++)
@@ -475,6 +495,7 @@ namespace SmartDeviceGUI.Utils
                 // advanced, so it is looked at again on the next fetch.
                 if (s.TimeElapsed - this.gs.TimeOffset > this.gs.Duration)
                 {
+                    tail = this.vline.Count;
                     if (last == null) // last sample, create another on duration time .. 
                     {
                         // fetch sampel before
@@ -520,7 +541,7 @@ namespace SmartDeviceGUI.Utils
                     // A start sample is only built for the first visible sample with an earlier
                     // sample before it; first is set afterwards, so this happens at most once per
                     // fetch.
-                    if (first == null && i != 0) // create one on start time
+                    if (first == null && i != 0 && this.sampels[i - 1].TimeElapsed < this.gs.TimeOffset) // create one on start time
                     {
                         // With a zero offset there is no left edge to interpolate onto.
                         if (this.gs.TimeOffset.TotalSeconds > 0) // only make the first value if not 0
@@ -529,10 +550,10 @@ namespace SmartDeviceGUI.Utils
                             first = this.sampels[i - 1];
 
                             // first calculate the ms/x value
-                            double f = (first.Data - s.Data) / (s.Seconds - first.Seconds);
+                            double f = (s.Data - first.Data) / (s.Seconds - first.Seconds);
 
                             // calculate the value of "y" with time offset 
-                            double y = s.Seconds * f + s.Data;
+                            double y = (this.gs.TimeOffset.TotalSeconds - first.TimeElapsed.TotalSeconds) * f + first.Data;
 
                             // The interpolated sample is placed on the left edge and inserted at
                             // the front of the lines.
@@ -561,8 +582,8 @@ namespace SmartDeviceGUI.Utils
                 }
             }
 
-            // Remembers where the padding line starts, so the next fetch can remove it.
-            this.tailIx = this.vline.Count;
+            // Remembers where the edge lines or the padding line start, so the next fetch can remove them.
+            this.tailIx = tail >= 0 ? tail : this.vline.Count;
 
             if (this.sampels.Count > 0)
             {
