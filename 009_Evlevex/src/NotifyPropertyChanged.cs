@@ -19,10 +19,10 @@ namespace Evlevex
         /// </summary>
         protected void OnPropertyChanged()
         {
-            // Passing null event args signals subscribers that all properties changed, as
-            // PropertyChangedEventArgs with an empty name does.
+            // PropertyChangedEventArgs with an empty name signals subscribers that all
+            // properties changed.
             if (PropertyChanged != null)
-                PropertyChanged(this, null);
+                PropertyChanged(this, new PropertyChangedEventArgs(string.Empty));
         }
         /// <summary>
         /// Propagates the change to this fields to all subscribers.
@@ -128,6 +128,7 @@ namespace Evlevex
             // A null property name is mapped to the empty-string key, because a Dictionary rejects
             // null keys.
             string now = e.PropertyName == null ? string.Empty : e.PropertyName;
+            bool started = false;
 
             try
             {
@@ -152,6 +153,7 @@ namespace Evlevex
                 // The flag is cleared in the finally block, so it resets even when a handler
                 // throws.
                 pushing[then = now] = true;
+                started = true;
 
                 if (String.IsNullOrEmpty(e.PropertyName))
                 {
@@ -186,7 +188,8 @@ namespace Evlevex
             {
                 try
                 {
-                    pushing[now] = false;
+                    if (started)
+                        pushing[now] = false;
                 }
                 catch (Exception _e)
                 {
