@@ -5,8 +5,8 @@ namespace Evlevex
     public static class WEC7DateTime
     {
         /// <summary>
-        /// On WinCE the UTC offset is subtracted from the local time. With an offset of +1 h, 13:00
-        /// becomes 12:00. Elsewhere this is plain DateTime.Now.
+        /// On WinCE the UTC offset is added to the local time. With an offset of +1 h, 13:00
+        /// becomes 14:00. Elsewhere this is plain DateTime.Now.
         /// </summary>
         public static DateTime Now
         {
@@ -16,7 +16,7 @@ namespace Evlevex
                 if (Environment.OSVersion.Platform == PlatformID.WinCE)
                 {
                     //WEC7 is correcting for UTC off-set and then don't returning a UTC time, which is not a very useful behaviour
-                    ret -= TimeZone.CurrentTimeZone.GetUtcOffset(ret);
+                    ret += TimeZone.CurrentTimeZone.GetUtcOffset(ret);
                 }
                 
                 return ret;
