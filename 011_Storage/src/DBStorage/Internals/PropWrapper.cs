@@ -123,7 +123,7 @@ namespace DBStorage.Internals
 
         /// <summary>
         /// Writing null deletes the value. A non-null value updates the existing row, or inserts
-        /// one when a read finds none.
+        /// one when the update changes none.
         /// </summary>
         private void WriteProp(string FieldName, object value, short? ix)
         {
@@ -132,10 +132,11 @@ namespace DBStorage.Internals
             {
                 string sqlval = Utils.ObjectToInsertValStr(value);
                 sqlCmd = "Update Prop set Value = " + sqlval + " where Name = '" + StorageDatabase.Quote(FieldName) + "' and " + (ix != null ? "Ix = " + ix.Value.ToString() : "Ix is null") + " and Bag = " + BagId.ToString();
-                // Because an unindexed read matches any Ix, an existing indexed row makes this
-                // pick Update, and that Update with "Ix is null" then changes nothing.
-                if (ReadProp(FieldName, ix) == null)
-                    sqlCmd = "Insert Prop (Bag,Name,Ix,Type,Value) values("
+                // The Update changes only the row with exactly this Ix (or a null Ix); when it
+                // changes none, the value is inserted.
+                if (DB.ExecuteNonQuery(sqlCmd) > 0)
+                    return;
+                sqlCmd = "Insert Prop (Bag,Name,Ix,Type,Value) values("
                         + BagId.ToString()
                         + ",'" + StorageDatabase.Quote(FieldName) + "'"
                         + "," + (ix != null ? ix.Value.ToString() : "null")
@@ -147,16 +148,9 @@ namespace DBStorage.Internals
                 sqlCmd = "Delete Prop where Name = '" + StorageDatabase.Quote(FieldName) + "' and " + (ix != null ? "Ix = " + ix.Value.ToString() : "Ix is null") + " and Bag = " + BagId.ToString();
             }
 
-            try
-            {
-                DB.ExecuteNonQuery(sqlCmd);
-            }
-            catch (Exception e)
-            {
-                // Write failures are swallowed, so a caller cannot tell a failed write from a
-                // successful one.
-                e.ToString();// ignore the exception
-            }
+            // Write failures are passed on, so a caller can tell a failed write from a successful
+            // one.
+            DB.ExecuteNonQuery(sqlCmd);
         }
     }
 }
