@@ -244,6 +244,7 @@ namespace DBStorage.Internals
 				" and Event = '" + Utils.SqlEscape(lastEv) + "' and Time in (select top(1) Time from TestEvent where Test = " + Id.ToString() +
 				" and Event = '" + Utils.SqlEscape(lastEv) + "' order by Time Desc)";
 			DB.ExecuteNonQuery(sql);
+			statusKnown = false;
 		}
 
 
