@@ -67,13 +67,17 @@ namespace Storage.NonPersistent
 		/// </summary>
 		public Storage.Test NewTest(Guid globalId)
 		{
-			return new Test();
+			Test test = new Test();
+			testList.Add(test);
+			return test;
 		}
 
 		public Storage.Test NewTest(int? SourceId)
 		{
 			// SourceId is ignored, so nothing is copied. The new test becomes SelectedTest.
-			return selectedTest = new Test();
+			selectedTest = new Test();
+			testList.Add(selectedTest);
+			return selectedTest;
 		}
 
 		/// <summary>
