@@ -204,7 +204,7 @@ namespace TestManager
             for (short i = 0; i < cellCount; i++)
             {
                 swriter.Write(string.Format("\t{0}",
-                  (((double?)t.Results.IX[txt][(short)(i + 1)] ?? 0) * 1000.0).ToString()));
+                  ((int)(((double?)t.Results.IX[txt][(short)(i + 1)] ?? 0) * 1000.0)).ToString()));
             }
             swriter.WriteLine();
         }
@@ -241,13 +241,12 @@ namespace TestManager
                             if (i >= x.Sample.Count - 1)
                                 break;
                             // Looks at the sample that follows the first one past startT. If it
-                            // comes before the current t2 and before maxT, its time becomes a cap
-                            // on t2, so the row window never reaches into a cell's next reading.
+                            // comes before maxT, its time becomes a cap on t2 once all cells are
+                            // scanned, so the row window never reaches into a cell's next reading.
                             c = x.Sample[i + 1];
                             // A later series only moves the cap downward; forceT2 keeps the
                             // smallest such next-sample time seen so far.
-                            if (c.Time >= t2
-                              || c.Time >= maxT
+                            if (c.Time >= maxT
                               || forceT2.HasValue && forceT2.Value <= c.Time)
                             {
                                 break;
@@ -258,9 +257,9 @@ namespace TestManager
                     }
                 }
             }
-            // The cap overrides the maximum found above. For example, if cell A has samples at
-            // 1000 and 1500 and cell B has one at 1800, t2 becomes 1500 rather than 1800.
-            if (forceT2.HasValue)
+            // The cap overrides the maximum found above when it is smaller. For example, if cell A
+            // has samples at 1000 and 1500 and cell B has one at 1800, t2 becomes 1500 rather than 1800.
+            if (forceT2.HasValue && forceT2.Value < t2)
                 t2 = forceT2.Value;
             return (t1 != int.MaxValue && t2 != int.MinValue);
         }
@@ -623,6 +622,8 @@ namespace TestManager
                         // row. Samples beyond the end of the test are never written.
                         if (nextSample.TimeElapsed.TotalSeconds > start)
                         {
+                            if (s != 0)
+                                newRow.RowValues[u] = timeSerieList[serieName].SampleList[s - 1].Data;
                             end = true;
                             break;
                         }
@@ -661,8 +662,8 @@ namespace TestManager
                 #endregion
 
                 Series.Add(newRow);
-                // A resolution of 0 would keep timeNow at 0 forever, so this loop relies on a
-                // positive step. For example, a step of 10 s over a 3600 s discharge gives 361
+                // A resolution of 0 or less cannot advance timeNow, so the table then ends after
+                // the first row. For example, a step of 10 s over a 3600 s discharge gives 361
                 // rows, from 0 through 3600.
                 timeNow += resolution;
                 done = (int)Math.Round((double)timeNow / (double)start * 100);
@@ -671,7 +672,7 @@ namespace TestManager
                     OnExportTWinNotifyProgress(done, "Filtering"); ;
                 }
                 prevDone = done;
-                if (timeNow > start)
+                if (timeNow > start || resolution <= 0)
                     end = true;
             }
             result = EltatixStorage.TWINEXPORT_RES.OK;
