@@ -82,7 +82,7 @@ namespace TestManager
 		}
 	    
 	    // Configuration 
-	    public System.Xml.ValidationType ValidationType=	System.Xml.ValidationType.Auto;
+	    public System.Xml.ValidationType ValidationType=	System.Xml.ValidationType.Schema;
 
 	    /// <summary>
 	    /// Repository of analyses related parameters that are preseved between user sessions.
@@ -672,8 +672,8 @@ namespace TestManager
 	        using (XmlReader r = XmlReader.Create(rStream) )
 	        {
 	           // The same embedded schema validates both export and import. The document is
-	           // checked by reading it through to the end; with the default settings, schema
-	           // errors go to the event handler and do not throw.
+	           // checked by reading it through to the end; with no event handler attached, schema
+	           // errors throw.
 	           valSettings.Schemas.Add(null,r);
    	     	}
 	        
@@ -685,7 +685,7 @@ namespace TestManager
 	            }
 	        }
 	        
-	        // WRNING!!! Validation error will not cause exception!!
+	        // WRNING!!! Validation warnings will not cause exception!!
 	    }
 	    
 	    public EltatixStorage.IMPORT_RES ImportXml(string inputUri)
