@@ -86,9 +86,8 @@ namespace TestManager
         public string CreateSafeFilename(string fileName)
         {
           string safeFileName = fileName;
-          // Only invalid path characters are replaced, not the stricter set of invalid file name
-          // characters.
-          foreach ( char c in Path.GetInvalidPathChars() )
+          // Invalid file name characters, including directory separators, are replaced.
+          foreach ( char c in Path.GetInvalidFileNameChars() )
             safeFileName = safeFileName.Replace(c, '_');
           return safeFileName;
         }
