@@ -128,6 +128,9 @@ namespace Upgrade {
                 var file = Path.Combine(dest, info.Name);
                 File.Copy(info.FullName, file);
             }
+
+            foreach (DirectoryInfo dir in new DirectoryInfo(source).GetDirectories())
+                XCopy(dir.FullName, Path.Combine(dest, dir.Name));
         }
     }
 
