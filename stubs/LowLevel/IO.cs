@@ -20,12 +20,14 @@ namespace LowLevel
                 return (T)new XmlSerializer(typeof(T)).Deserialize(xml);
         }
 
-        /// <summary>Copies the files of source into target, made when missing; files there are replaced.</summary>
+        /// <summary>Copies the files and folders of source into target, made when missing; files there are replaced.</summary>
         public static void XCopy(string source, string target)
         {
             Directory.CreateDirectory(target);
             foreach (string file in Directory.GetFiles(source))
                 File.Copy(file, Path.Combine(target, Path.GetFileName(file)), true);
+            foreach (string folder in Directory.GetDirectories(source))
+                XCopy(folder, Path.Combine(target, Path.GetFileName(folder)));
         }
 
         /// <summary>Writes a Windows CE shortcut: the length of the target, '#', the target.</summary>
