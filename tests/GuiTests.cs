@@ -1,9 +1,12 @@
 using System;
+using System.ComponentModel;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
 using LogicPart;
+using LogicPart.Model;
 using SmartDeviceGUI.Tools;
 using SmartDeviceGUI.Utils;
 using SmartDeviceGUI.ViewModel;
@@ -78,6 +81,30 @@ namespace Tests
                 delete.GetResponse().Close();
                 Assert.Empty(tm.TestList);
             }
+        }
+
+        // The graph starts on its left edge at the value between the samples either side of it,
+        // once, and keeps its lines while the test runs on past its right edge.
+        [Fact]
+        public void TheGraphStartsOnItsLeftEdgeOnceAndHoldsItsLinesPastItsRightEdge()
+        {
+            BindingList<Sample> samples = new BindingList<Sample>();
+            for (int t = 0; t <= 20; t += 5)
+                samples.Add(new Sample(t * 1000, t));
+            GraphScaler graph = new GraphScaler(samples, "U", new GSettings(TimeSpan.FromSeconds(12), TimeSpan.FromSeconds(10), new Rectangle(0, 0, 100, 100)), 100);
+            graph.TestTimeUsed(20000);
+            samples.Add(new Sample(21000, 21));
+            graph.TestTimeUsed(21000);
+            Assert.Equal(88, graph[0].MinY);
+            Assert.Equal(88, graph[0].MaxY);
+            Assert.Equal(30, graph[1].X);
+
+            samples.Add(new Sample(25000, 25));
+            graph.TestTimeUsed(25000);
+            int lines = graph.Count;
+            graph.TestTimeUsed(26000);
+            graph.TestTimeUsed(27000);
+            Assert.Equal(lines, graph.Count);
         }
     }
 }

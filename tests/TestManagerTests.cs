@@ -8,6 +8,7 @@ using System.Xml;
 using EltatixStorage;
 using HardwareAbstractionLayer;
 using LogicPart;
+using LogicPart.Model;
 using Xunit;
 
 namespace Tests
@@ -178,6 +179,48 @@ namespace Tests
             Until(() => tm.Status == STATUS.PAUSED);
             Assert.Equal(REASON.VOLTAGE_LIMIT, tm.StatusHistory.Last().Reason);
             sim.Close();
+        }
+
+        // A profile test resumed after an interruption goes on in the step its elapsed time falls in.
+        [Fact]
+        public void AnInterruptedProfileResumesInTheStepItsElapsedTimeFallsIn()
+        {
+            TestManager.TestManager tm = Open(NewDir());
+            EltatixSim sim = new EltatixSim(110, 48, 30, 1, true);
+            Logic logic = new Logic(sim, null, tm, true);
+            Profile profile = new Profile(ProfileType.IProf, tm);
+            profile.Steps = 2;
+            profile[0].Duration = profile[1].Duration = TimeSpan.FromSeconds(10);
+            ProfileProcess process = new ProfileProcess(logic, profile, sim);
+            process.Init(TimeSpan.FromSeconds(5));
+            Assert.Equal(0, process.StepIndex);
+            Assert.Equal(50, process.ProgressValue);
+            sim.Close();
+        }
+
+        // The EltatixWin data file's readings end at the discharge time with the values in effect
+        // then, as the sample after it lies beyond the test's end.
+        [Fact]
+        public void AnEltatixWinExportEndsItsReadingsWithTheValuesAtTheDischargeTime()
+        {
+            string dir = NewDir();
+            TestManager.TestManager tm = Open(dir);
+            tm.TestSetup["T_Method"] = "CONST_I";
+            tm.TestSetup.IX["T_Set_Value"][0] = 5.0;
+            tm.Results["Discharge_Time"] = TimeSpan.FromSeconds(10);
+            tm.StatusChange(new StatusEvent(STATUS.RUNNING, REASON.USER, Start, ""));
+            for (int t = 0; t <= 12; t++)
+            {
+                tm.SaveSampel("U", t * 1000, 12 - t * 0.1);
+                tm.SaveSampel("I", t * 1000, 5.0);
+                tm.SaveSampel("Q", t * 1000, 0.0);
+            }
+            tm.StatusChange(new StatusEvent(STATUS.STOPPED, REASON.USER, Start.AddSeconds(12), ""));
+            tm.Reset();
+            string file = Path.Combine(dir, "t.txt");
+            Assert.Equal(TWINEXPORT_RES.NOTAPPLICABLE, tm.ExportToEltatixWin(tm.TestList.Single(), file, TimeSpan.FromSeconds(2)));
+            string[] lines = File.ReadAllLines(file, Encoding.GetEncoding(1252));
+            Assert.Equal("0:00:10\t11.00\t5.00\t0.0", lines[Array.IndexOf(lines, "ENDREADINGS") - 1]);
         }
 
         // Away from desktop Windows the USB drive is the folder "Hard Disk" under the root.
