@@ -23,7 +23,7 @@ namespace SmartDeviceGUI
         /// are added per property name on mvp and only fire once vm.PropertyChanged is forwarded at
         /// the end.
         /// </summary>
-        private void BindToViewModel2(FormBatteryViewModel vm)
+        private void BindToViewModel(FormBatteryViewModel vm)
         {
 
             #region Options 
@@ -250,7 +250,7 @@ namespace SmartDeviceGUI
             #endregion
             // The child controls bind to the same view model; this happens before the
             // PropertyChanged hook, so the initial null-name push reaches the form's handlers.
-            this.reportUC1.BindToViewModel2(vm);
+            this.reportUC1.BindToViewModel(vm);
             this.batteryUC1.BindToViewModel(vm);
 
             // Forwarding is hooked up only after every handler is registered, so a property change

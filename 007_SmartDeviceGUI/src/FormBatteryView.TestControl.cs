@@ -159,7 +159,7 @@ namespace SmartDeviceGUI
         private void FormBatteryTestLoad(object sender, EventArgs e)
         {
             //Initiate the view-model-bindings
-            BindToViewModel2(BatteryViewModel);
+            BindToViewModel(BatteryViewModel);
 
             graphDiagram21.GraphSettings = BatteryViewModel.GraphSettings;
 

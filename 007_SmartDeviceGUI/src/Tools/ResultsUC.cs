@@ -73,7 +73,7 @@ namespace SmartDeviceGUI.Tools {
             tboxTestedBy.FocusedBorderColor = LayoutSettings.HIGHLIGHT_COLOR;
         }
 
-        internal void BindToViewModel2(ViewModel.FormBatteryViewModel vm) {
+        internal void BindToViewModel(ViewModel.FormBatteryViewModel vm) {
             VM = vm;
 
             mvp["NominalValue"] += (s, e) => nboxNominalValue.Text = vm.NominalValue;
