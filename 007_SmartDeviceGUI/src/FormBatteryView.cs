@@ -40,8 +40,8 @@ namespace SmartDeviceGUI
             IntPtr desktop = g.GetHdc();
             // The two GetDeviceCaps results are used only as a ratio, so both must describe the
             // same screen axis.
-            int LogicalScreenHeight = GetDeviceCaps(desktop, (int)10);
-            int PhysicalScreenHeight = GetDeviceCaps(desktop, (int)117);
+            int LogicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.VERTRES);
+            int PhysicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.DESKTOPVERTRES);
 
             // Divides the physical height by the logical height. For example, 600 / 480 gives
             // 1.25. If the logical height comes back as 0, the float division yields infinity or
