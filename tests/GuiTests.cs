@@ -1,10 +1,12 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using LogicPart;
 using LogicPart.Model;
 using SmartDeviceGUI.Tools;
@@ -80,7 +82,35 @@ namespace Tests
                 delete.Credentials = client.Credentials;
                 delete.GetResponse().Close();
                 Assert.Empty(tm.TestList);
+
+                // An upload that cannot be stored (its name is a folder's here) is reported failed.
+                string taken = Path.GetRandomFileName() + ".xml";
+                Directory.CreateDirectory(taken);
+                try { Assert.Throws<WebException>(() => client.UploadString(uri + taken, xml)); }
+                finally { Directory.Delete(taken); }
             }
+        }
+
+        // The zoom panel keeps an axis's scale that its steps do not list when only the offset is
+        // edited, and sends the offset typed.
+        [Fact]
+        public void TheZoomPanelKeepsAnUnlistedScaleWhenOnlyTheOffsetIsEdited()
+        {
+            const BindingFlags member = BindingFlags.Instance | BindingFlags.NonPublic;
+            Diagram.Axis q = new Diagram.Axis { Quantity = "Q", Unit = "Ah", UnitsPerDivision = 0.01 };
+            IList axes = (IList)Activator.CreateInstance(typeof(Diagram).GetNestedType("Axes", BindingFlags.NonPublic));
+            axes.Add(q);
+            ScaleZoomUC zoom = new ScaleZoomUC();
+            Diagram.Axis sent = null;
+            zoom.SendScaleZoom += a => sent = a;
+            typeof(ScaleZoomUC).GetMethod("Load", member).Invoke(zoom, new object[] { "Q", axes });
+            object autoAdjust = typeof(ScaleZoomUC).GetField("aboxAutoAdjust", member).GetValue(zoom);
+            autoAdjust.GetType().GetProperty("Activated").SetValue(autoAdjust, false);
+            ((SmartDeviceGUI.Controls.SpinNumericBox)typeof(ScaleZoomUC).GetField("nboxYOffset", member).GetValue(zoom)).Value = 2;
+            typeof(ScaleZoomUC).GetMethod("tmrUpdateGraph_Tick", member).Invoke(zoom, new object[] { null, EventArgs.Empty });
+            Assert.Same(q, sent);
+            Assert.Equal(0.01, q.UnitsPerDivision);
+            Assert.Equal(2, q.YOffset);
         }
 
         // The graph starts on its left edge at the value between the samples either side of it,

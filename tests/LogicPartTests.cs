@@ -32,5 +32,16 @@ namespace Tests
             Assert.Equal(0, TimeCompensation.GetCorrected_C_Value(100, 0));
             Assert.Equal(50m, Math.Round(TimeCompensation.GetPercentageCapacity_C_Value(MethodSettings.CorrectionType.IEEE_Time, 10, 5, 25), 6));
         }
+
+        // The graph's cursor reads the first sample at or after its time, the first one too.
+        [Fact]
+        public void TheGraphCursorReadsTheSampleAtOrAfterItsTime()
+        {
+            TimeSeries u = new TimeSeries("U", "U", "V");
+            foreach (int t in new[] { 0, 10, 20 })
+                u.SampleList.Add(new Sample(t * 1000, 100 + t));
+            Assert.Equal(100, u.GetSampleDataByTime(TimeSpan.Zero));
+            Assert.Equal(120, u.GetSampleDataByTime(TimeSpan.FromSeconds(15)));
+        }
     }
 }

@@ -34,6 +34,9 @@ namespace Tests
             Assert.Equal(7, copy.TestBag("Settings")["Current"]);
             Assert.Null(copy.TestBag("Results")["Discharge_Time"]);
             Assert.Null(copy.Status);
+            // The time of the last event, or the current time for a test with none yet.
+            Assert.Equal(Start, source.GetType().GetProperty("LastStatusTime").GetValue(source));
+            Assert.InRange((DateTime)copy.GetType().GetProperty("LastStatusTime").GetValue(copy), DateTime.Now.AddMinutes(-1), DateTime.Now);
         }
 
         [Fact]

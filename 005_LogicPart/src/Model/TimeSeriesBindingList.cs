@@ -31,17 +31,18 @@ namespace LogicPart.Model
         }
         /// <summary>
         /// Walks back from the newest sample and stops at the first sample whose predecessor is
-        /// earlier than SelectedTime. It returns 0 for an empty list. For example, with samples at
-        /// 0, 10 and 20 s and 15 s asked for, it returns the 20 s sample.
+        /// earlier than SelectedTime, or at the first sample. It returns 0 for an empty list. For
+        /// example, with samples at 0, 10 and 20 s and 15 s asked for, it returns the 20 s sample;
+        /// with 0 s asked for, the 0 s sample.
         /// </summary>
         public double GetSampleDataByTime(TimeSpan SelectedTime)
         {
             double retVal = 0;
             if (SampleList.Count == 1) retVal = SampleList[0].Data;
-            for (int i = SampleList.Count - 1; i > 0; i--)
+            for (int i = SampleList.Count - 1; i >= 0; i--)
             {
                 retVal = SampleList[i].Data;
-                if (SampleList[i - 1].TimeElapsed < SelectedTime) break;
+                if (i == 0 || SampleList[i - 1].TimeElapsed < SelectedTime) break;
             }
             return retVal;
         }

@@ -144,14 +144,22 @@ namespace SmartDeviceGUI.Tools
                     int read;
                     byte[] buffer = new byte[8192];
 
-                    while ((read = infile.Read(buffer, 0, buffer.Length)) > 0)
+                    try
                     {
-                        SetInfo("Transfering: " + t.Name);
-                        output.Write(buffer, 0, read);
-                        SetProgress((int)(100.0 * infile.Position / infile.Length));
+                        while ((read = infile.Read(buffer, 0, buffer.Length)) > 0)
+                        {
+                            SetInfo("Transfering: " + t.Name);
+                            output.Write(buffer, 0, read);
+                            SetProgress((int)(100.0 * infile.Position / infile.Length));
+                        }
                     }
-                    infile.Close();
-                    File.Delete("tempFTPfile.xml");
+                    finally
+                    {
+                        // Also when the client goes away mid-transfer, so the next export can
+                        // write the temp file again.
+                        infile.Close();
+                        File.Delete("tempFTPfile.xml");
+                    }
 
                     SetProgress(100);
                     SetInfo(t.Name + " Transfered");
@@ -192,17 +200,23 @@ namespace SmartDeviceGUI.Tools
                 int read;
                 int i = 0;
                 byte[] buffer = new byte[8192];
-                while ((read = input.Read(buffer, 0, buffer.Length)) > 0)
+                try
                 {
-                    outFile.Write(buffer, 0, read);
-                    // No total length is known while receiving, so the progress value just cycles
-                    // through 0 to 100 to show activity.
-                    SetProgress(i++);
-                    if (i > 100)
-                        i = 0;
+                    while ((read = input.Read(buffer, 0, buffer.Length)) > 0)
+                    {
+                        outFile.Write(buffer, 0, read);
+                        // No total length is known while receiving, so the progress value just
+                        // cycles through 0 to 100 to show activity.
+                        SetProgress(i++);
+                        if (i > 100)
+                            i = 0;
+                    }
                 }
-
-                outFile.Close();
+                finally
+                {
+                    // Also when the upload breaks off, so the file is not left open.
+                    outFile.Close();
+                }
                 SetProgress(100);
                 SetInfo("File received, start import");
 
@@ -211,9 +225,10 @@ namespace SmartDeviceGUI.Tools
             }
             catch (Exception ex)
             {
-                // Failures are logged only; the client gets no error from this method, and the
+                // Failures are logged and passed on, so the client is told the upload failed; the
                 // file is not queued.
                 Logger.Write("FTP", "", Logger.LogLevel.ERROR, "Could not store file", ex);
+                throw;
             }
         }
 
@@ -248,11 +263,11 @@ namespace SmartDeviceGUI.Tools
                             SetProgress(100);
                             Logger.Write("FTP", fileName + " imported (" + res.ToString() + ")");
                             File.Delete(fileName);
-                            // IsImporting is only cleared when the file still existed; if it was
-                            // gone, the flag stays set until a later import finishes.
-                            IsImporting = false;
                             Dirty = true;
                         }
+                        // Also cleared when the file was gone, so no import is reported that
+                        // never runs.
+                        IsImporting = false;
                     }
                     else
                         Thread.Sleep(100);

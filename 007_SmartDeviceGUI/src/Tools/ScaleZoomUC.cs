@@ -169,7 +169,8 @@ namespace SmartDeviceGUI.Tools
 
         private void UpdateZoom(bool byOffset)
         {
-            double scVal = NormYScValues[selectedKey];
+            // An offset edit keeps the axis's own scale, which may be one the table does not list.
+            double scVal = byOffset ? YAxis.UnitsPerDivision : NormYScValues[selectedKey];
             nboxScaleValue.Value = (decimal)scVal;
             YAxis.UnitsPerDivision = scVal;
 

@@ -827,7 +827,7 @@ namespace SmartDeviceGUI.ViewModel
         {
             get
             {
-                if (this.MethodSettings.TestMethod != TestMethod.CONST_I)
+                if (this.MethodSettings.TestMethod == TestMethod.CONST_I)
                 {
                     if (!this.MethodSettings.TimeCompensationEnabled) return false;
                     return true;

@@ -180,7 +180,8 @@ namespace DBStorage.Internals
 		{
 			get
 			{
-				return (DateTime)TopStatus("Time");
+				// The current time while no event has been saved, as the non-persistent test gives.
+				return TopStatus("Time") as DateTime? ?? DateTime.Now;
 			}
 		}
 
