@@ -38,7 +38,6 @@ namespace LogicPart.Model
         public double GetSampleDataByTime(TimeSpan SelectedTime)
         {
             double retVal = 0;
-            if (SampleList.Count == 1) retVal = SampleList[0].Data;
             for (int i = SampleList.Count - 1; i >= 0; i--)
             {
                 retVal = SampleList[i].Data;
